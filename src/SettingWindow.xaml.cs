@@ -44,6 +44,22 @@ namespace LordeRa
                 if (ChkShowLauncher.IsOn)
                 {
                     WriteValueString("SETTINGS", "ShowLauncher_startup", "1", inifile);
+                    try
+                    {
+                        if (!File.Exists(appPathstartup))
+                        {
+                            // LordeRa.exe へのショートカット (作業フォルダは exe のフォルダ)
+                            dynamic shell = Activator.CreateInstance(Type.GetTypeFromProgID("WScript.Shell"));
+                            dynamic shortcut = shell.CreateShortcut(appPathstartup);
+                            shortcut.TargetPath = Assembly.GetEntryAssembly().Location;
+                            shortcut.WorkingDirectory = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                            shortcut.Save();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Log("Error while creating the startup shortcut: " + ex);
+                    }
                     SetRegKeyCU(startupKey, appNamestartup, appPathstartup);
                 }
                 else

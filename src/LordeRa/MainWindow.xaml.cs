@@ -103,6 +103,22 @@ namespace LordeRa
             Btn22.Visibility = Visibility.Hidden;
             Btn23.Visibility = Visibility.Hidden;
             LauncherView("0");
+            try
+            {
+                string startupApp = "LaunchApp" + SettingWindow.GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile);
+                if (SettingWindow.GetValueString("SETTINGS", startupApp, inifile).Length > 0 && SettingWindow.GetValueString("SETTINGS", startupApp + "_disable", inifile) != "1")
+                {
+                    OpenApp(SettingWindow.GetValueString("SETTINGS", startupApp, inifile));
+                    HomeLauncherView();
+                }
+            }
+            catch
+            {
+            }
+            if (SettingWindow.GetValueString("SETTINGS", "ShowClose", inifile) == "1")
+            {
+                contextMenu_main_close.Visibility = Visibility.Hidden;
+            }
 
             CultureInfo cultureInfo = new CultureInfo("en-US");
             byte date_t = 255;

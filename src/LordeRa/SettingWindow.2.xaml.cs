@@ -19,15 +19,14 @@ using Point = System.Windows.Point;
 using MessageBox = System.Windows.MessageBox;
 using Application = System.Windows.Forms.Application;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using System.IO;
 
 using Path = System.IO.Path;
 using static System.Environment;
-using ControlzEx.Theming;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
 using Microsoft.Win32;
 using System.Windows.Media.Effects;
@@ -409,6 +408,12 @@ namespace LordeRa
             SetLanguage(cultureCodeList[languageComboBox.SelectedIndex]);
         }
         
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        private static extern uint GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, uint nSize, string lpFileName);
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        private static extern bool WritePrivateProfileString(string lpAppName, string lpKeyName, string lpString, string lpFileName);
+
         public static string GetValueString(string section, string key, string fileName)
         {
             // StringBuilderオブジェクトを用意

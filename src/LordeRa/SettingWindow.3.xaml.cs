@@ -6,7 +6,6 @@ using MahApps.Metro.Controls;
 using Microsoft.Win32;
 
 using System.Windows.Media.Imaging;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Shell;
 using System;
 using System.Collections.Generic;

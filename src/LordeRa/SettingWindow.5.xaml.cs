@@ -6,11 +6,9 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows.Threading;
 using MahApps.Metro.Controls;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.Win32;
 using System.Security.Principal;
 using Xceed.Wpf.Toolkit;
-using Microsoft.WindowsAPICodePack.Taskbar;
 
 namespace LordeRa
 {

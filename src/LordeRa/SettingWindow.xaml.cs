@@ -12,6 +12,190 @@ namespace LordeRa
     /// </summary>
     public partial class SettingWindow : MetroWindow
     {
+        // コンストラクタが読み込んだレジストリの状態 (未読込は "")
+        public static string Enable_install_flag = "";
+        public static string Enable_uninstall_flag = "";
+        public static string Enable_autorun_flag = "";
+        public static string Enable_TaskManager_flag = "";
+        public static string Enable_desktop_taskbar_flag = "";
+        public static string Enable_shutdown_flag = "";
+        public static string Enable_WindowsSettings_flag = "";
+        public static string Enable_registry_changes_flag = "";
+        public static string Enable_password_change_flag = "";
+        public static string Enable_USB_devices_flag = "";
+
+        private static RegistryKey OpenBaseKey(RegistryHive hive)
+        {
+            return RegistryKey.OpenBaseKey(hive, is64bit ? RegistryView.Registry64 : RegistryView.Default);
+        }
+
+        public static void SetRegistryValue(RegistryHive hive, string subKey, string name, object value, RegistryValueKind kind)
+        {
+            using (RegistryKey baseKey = OpenBaseKey(hive))
+            using (RegistryKey key = baseKey.CreateSubKey(subKey))
+            {
+                key.SetValue(name, value, kind);
+            }
+        }
+
+        public static void DeleteRegistrySubKey(RegistryHive hive, string subKey)
+        {
+            using (RegistryKey baseKey = OpenBaseKey(hive))
+            {
+                baseKey.DeleteSubKeyTree(subKey, false);
+            }
+        }
+
+        private static string GetRegKey(RegistryHive hive, string subKey, string name)
+        {
+            using (RegistryKey baseKey = OpenBaseKey(hive))
+            using (RegistryKey key = baseKey.OpenSubKey(subKey))
+            {
+                return key?.GetValue(name)?.ToString() ?? "";
+            }
+        }
+
+        public static string GetRegKeyLM(string subKey, string name)
+        {
+            return GetRegKey(RegistryHive.LocalMachine, subKey, name);
+        }
+
+        public static string GetRegKeyCU(string subKey, string name)
+        {
+            return GetRegKey(RegistryHive.CurrentUser, subKey, name);
+        }
+
+        public static void SetRegKeyCU(string subKey, string name, string value)
+        {
+            SetRegistryValue(RegistryHive.CurrentUser, subKey, name, value, RegistryValueKind.String);
+        }
+
+        public static void DeleteRegKey(string subKey, string name)
+        {
+            using (RegistryKey baseKey = OpenBaseKey(RegistryHive.CurrentUser))
+            using (RegistryKey key = baseKey.OpenSubKey(subKey, true))
+            {
+                key?.DeleteValue(name, false);
+            }
+        }
+
+        //アプリのインストールを禁止
+        public static int Enable_install_set(int flag)
+        {
+            try
+            {
+                if (flag == 0 && Enable_install_flag == "0")
+                {
+                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Policies\Microsoft\Windows\Installer", "DisableMSI", 2, RegistryValueKind.DWord);
+                    return 1;
+                }
+                else if (flag == 1 && Enable_install_flag != "0")
+                {
+                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Policies\Microsoft\Windows\Installer", "DisableMSI", 0, RegistryValueKind.DWord);
+                    return 1;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log("Error while setting K_INSTALL option: " + ex);
+            }
+            return 0;
+        }
+
+        //アプリのアンインストールを禁止
+        public static int Enable_uninstall_set(int flag)
+        {
+            try
+            {
+                if (flag == 0 && Enable_uninstall_flag == "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", "NoProgramsAndFeatures", 1, RegistryValueKind.DWord);
+                    return 1;
+                }
+                else if (flag == 1 && Enable_uninstall_flag != "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", "NoProgramsAndFeatures", 0, RegistryValueKind.DWord);
+                    return 1;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log("Error while setting K_UNINSTALL option: " + ex);
+            }
+            return 0;
+        }
+
+        //自動再生を禁止
+        public static int Enable_autorun_set(int flag)
+        {
+            try
+            {
+                if (flag == 0 && Enable_autorun_flag == "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", "DisableAutoplay", 1, RegistryValueKind.DWord);
+                    return 1;
+                }
+                else if (flag == 1 && Enable_autorun_flag != "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", "DisableAutoplay", 0, RegistryValueKind.DWord);
+                    return 1;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log("Error while setting K_AUTORUN option: " + ex);
+            }
+            return 0;
+        }
+
+        //タスクマネージャーを禁止
+        public static int Enable_TaskManager_set(int flag)
+        {
+            try
+            {
+                if (flag == 0 && Enable_TaskManager_flag == "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableTaskMgr", 1, RegistryValueKind.DWord);
+                    return 1;
+                }
+                else if (flag == 1 && Enable_TaskManager_flag != "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableTaskMgr", 0, RegistryValueKind.DWord);
+                    return 1;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log("Error while setting K_TASKMANAGER option: " + ex);
+            }
+            return 0;
+        }
+
+        //Windowsキーとタスクバーの変更を禁止
+        public static int Enable_desktop_taskbar_set(int flag)
+        {
+            try
+            {
+                if (flag == 0 && Enable_desktop_taskbar_flag == "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoWinKeys", 1, RegistryValueKind.DWord);
+                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "TaskbarLockAll", 1, RegistryValueKind.DWord);
+                    return 1;
+                }
+                else if (flag == 1 && Enable_desktop_taskbar_flag != "0")
+                {
+                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoWinKeys", 0, RegistryValueKind.DWord);
+                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "TaskbarLockAll", 0, RegistryValueKind.DWord);
+                    return 1;
+                }
+            }
+            catch (Exception ex)
+            {
+                Log("Error while setting K_DESKTOP_TASKBAR option: " + ex);
+            }
+            return 0;
+        }
+
         //禁用桌面顶栏和（重启，注销，休眠，切换用户，锁定）
         public static int Enable_shutdown_set(int flag)
         {
