@@ -106,9 +106,10 @@ namespace LordeRa
             try
             {
                 string startupApp = "LaunchApp" + SettingWindow.GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile);
-                if (SettingWindow.GetValueString("SETTINGS", startupApp, inifile).Length > 0 && SettingWindow.GetValueString("SETTINGS", startupApp + "_disable", inifile) != "1")
+                string launchApp = SettingWindow.GetValueString("SETTINGS", startupApp, inifile);
+                if (launchApp.Length > 0 && SettingWindow.GetValueString("SETTINGS", startupApp + "_disable", inifile) != "1")
                 {
-                    OpenApp(SettingWindow.GetValueString("SETTINGS", startupApp, inifile));
+                    OpenApp(launchApp);
                     HomeLauncherView();
                 }
             }

@@ -79,121 +79,55 @@ namespace LordeRa
             }
         }
 
-        //アプリのインストールを禁止
-        public static int Enable_install_set(int flag)
+        // flag 0: 制限 (restricted を書き込む)、flag 1: 許可 (0 を書き込む)。書き込んだら 1 を返す
+        private static int SetPolicy(int flag, string currentFlag, RegistryHive hive, string subKey, string[] names, int restricted, string option)
         {
             try
             {
-                if (flag == 0 && Enable_install_flag == "0")
+                if ((flag == 0 && currentFlag == "0") || (flag == 1 && currentFlag != "0"))
                 {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Policies\Microsoft\Windows\Installer", "DisableMSI", 2, RegistryValueKind.DWord);
-                    return 1;
-                }
-                else if (flag == 1 && Enable_install_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Policies\Microsoft\Windows\Installer", "DisableMSI", 0, RegistryValueKind.DWord);
+                    foreach (string name in names)
+                    {
+                        SetRegistryValue(hive, subKey, name, flag == 0 ? restricted : 0, RegistryValueKind.DWord);
+                    }
                     return 1;
                 }
             }
             catch (Exception ex)
             {
-                Log("Error while setting K_INSTALL option: " + ex);
+                Log("Error while setting " + option + " option: " + ex);
             }
             return 0;
+        }
+
+        //アプリのインストールを禁止
+        public static int Enable_install_set(int flag)
+        {
+            return SetPolicy(flag, Enable_install_flag, RegistryHive.LocalMachine, @"SOFTWARE\Policies\Microsoft\Windows\Installer", new[] { "DisableMSI" }, 2, "K_INSTALL");
         }
 
         //アプリのアンインストールを禁止
         public static int Enable_uninstall_set(int flag)
         {
-            try
-            {
-                if (flag == 0 && Enable_uninstall_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", "NoProgramsAndFeatures", 1, RegistryValueKind.DWord);
-                    return 1;
-                }
-                else if (flag == 1 && Enable_uninstall_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", "NoProgramsAndFeatures", 0, RegistryValueKind.DWord);
-                    return 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_UNINSTALL option: " + ex);
-            }
-            return 0;
+            return SetPolicy(flag, Enable_uninstall_flag, RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", new[] { "NoProgramsAndFeatures" }, 1, "K_UNINSTALL");
         }
 
         //自動再生を禁止
         public static int Enable_autorun_set(int flag)
         {
-            try
-            {
-                if (flag == 0 && Enable_autorun_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", "DisableAutoplay", 1, RegistryValueKind.DWord);
-                    return 1;
-                }
-                else if (flag == 1 && Enable_autorun_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", "DisableAutoplay", 0, RegistryValueKind.DWord);
-                    return 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_AUTORUN option: " + ex);
-            }
-            return 0;
+            return SetPolicy(flag, Enable_autorun_flag, RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", new[] { "DisableAutoplay" }, 1, "K_AUTORUN");
         }
 
         //タスクマネージャーを禁止
         public static int Enable_TaskManager_set(int flag)
         {
-            try
-            {
-                if (flag == 0 && Enable_TaskManager_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableTaskMgr", 1, RegistryValueKind.DWord);
-                    return 1;
-                }
-                else if (flag == 1 && Enable_TaskManager_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableTaskMgr", 0, RegistryValueKind.DWord);
-                    return 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_TASKMANAGER option: " + ex);
-            }
-            return 0;
+            return SetPolicy(flag, Enable_TaskManager_flag, RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", new[] { "DisableTaskMgr" }, 1, "K_TASKMANAGER");
         }
 
         //Windowsキーとタスクバーの変更を禁止
         public static int Enable_desktop_taskbar_set(int flag)
         {
-            try
-            {
-                if (flag == 0 && Enable_desktop_taskbar_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoWinKeys", 1, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "TaskbarLockAll", 1, RegistryValueKind.DWord);
-                    return 1;
-                }
-                else if (flag == 1 && Enable_desktop_taskbar_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoWinKeys", 0, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "TaskbarLockAll", 0, RegistryValueKind.DWord);
-                    return 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_DESKTOP_TASKBAR option: " + ex);
-            }
-            return 0;
+            return SetPolicy(flag, Enable_desktop_taskbar_flag, RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", new[] { "NoWinKeys", "TaskbarLockAll" }, 1, "K_DESKTOP_TASKBAR");
         }
 
         //禁用桌面顶栏和（重启，注销，休眠，切换用户，锁定）
