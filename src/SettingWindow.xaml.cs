@@ -52,7 +52,7 @@ namespace LordeRa
                             dynamic shell = Activator.CreateInstance(Type.GetTypeFromProgID("WScript.Shell"));
                             dynamic shortcut = shell.CreateShortcut(appPathstartup);
                             shortcut.TargetPath = Assembly.GetEntryAssembly().Location;
-                            shortcut.WorkingDirectory = System.IO.Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                            shortcut.WorkingDirectory = System.IO.Path.GetDirectoryName(appPathstartup);
                             shortcut.Save();
                         }
                     }

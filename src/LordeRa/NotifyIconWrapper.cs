@@ -10,7 +10,6 @@ namespace LordeRa
     public class NotifyIconWrapper : IDisposable
     {
         private readonly NotifyIcon notifyIcon = new NotifyIcon();
-        private MainWindow mainWindow;
 
         public NotifyIconWrapper()
         {
@@ -20,23 +19,14 @@ namespace LordeRa
             notifyIcon.ContextMenuStrip.Items.Add("Open", null, Open_Click);
             notifyIcon.ContextMenuStrip.Items.Add("Exit", null, Exit_Click);
             notifyIcon.Visible = true;
-            ShowMainWindow();
+            new MainWindow().Show();
         }
 
-        private void ShowMainWindow()
-        {
-            mainWindow = new MainWindow();
-            mainWindow.Closed += (sender, e) => mainWindow = null;
-            System.Windows.Application.Current.MainWindow = mainWindow;
-            mainWindow.Show();
-        }
-
+        // WPF clears Application.MainWindow when the launcher is closed; a new MainWindow takes its place
         private void Open_Click(object sender, EventArgs e)
         {
-            if (mainWindow == null)
-            {
-                ShowMainWindow();
-            }
+            Window mainWindow = System.Windows.Application.Current.MainWindow ?? new MainWindow();
+            mainWindow.Show();
             mainWindow.WindowState = WindowState.Maximized;
             mainWindow.Activate();
         }
