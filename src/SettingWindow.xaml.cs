@@ -345,7 +345,11 @@ namespace LordeRa
                 }
                 else { WriteValueString("SETTINGS", "ShowSettingBtn", "0", inifile); }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Log("Error while saving the settings: " + ex);
+                MessageBox.Show(this, (string)Resources["str_SaveError"]);
+            }
         }
 
         private void BtnCancel_Click(object sender, RoutedEventArgs e)// キャンセル

@@ -128,8 +128,8 @@ namespace LordeRa
             {
                 duration = double.Parse(SettingWindow.GetValueString("SETTINGS", "ButtonDuration", inifile));
                 Chk24Hour = SettingWindow.GetValueString("SETTINGS", "24Hour_enabled", inifile);
-                lang = int.Parse(SettingWindow.GetValueString("SETTINGS", "Language", inifile));
-                int date_g = int.Parse(SettingWindow.GetValueString("SETTINGS", "DateTimeColor", inifile)) * 255 / 100;
+                int.TryParse(SettingWindow.GetValueString("SETTINGS", "Language", inifile), out lang);
+                int date_g = (int.TryParse(SettingWindow.GetValueString("SETTINGS", "DateTimeColor", inifile), out int dateTimeColor) ? dateTimeColor : 0) * 255 / 100;
                 date_t = (byte)(255 - date_g);
                 int r = 80;
                 try
@@ -1156,7 +1156,7 @@ namespace LordeRa
             Btn_task_bg.Background = new System.Windows.Media.SolidColorBrush(Color.FromArgb(Btn_trans, 128, 128, 128));
             if (SettingWindow.GetValueString("SETTINGS", "ShowSettingBtn", inifile) != "1")
             {
-                Btn_setting_bg.Background = new System.Windows.Media.SolidColorBrush(Color.FromArgb((byte)(int.Parse(SettingWindow.GetValueString("SETTINGS", "Btn_transparent", inifile)) * 255 / 200), 128, 128, 128));
+                Btn_setting_bg.Background = new System.Windows.Media.SolidColorBrush(Color.FromArgb((byte)(Btn_trans / 2), 128, 128, 128));
             }
             else
             {
@@ -1599,9 +1599,11 @@ namespace LordeRa
 
         private void Timer_Tick(object sender, EventArgs e)
         {
+            ((DispatcherTimer)sender).Stop();       // 設定画面を閉じるまで次の Tick で開き直さない
             ShowLockDown();
+            ((DispatcherTimer)sender).Start();
             Chk24Hour = SettingWindow.GetValueString("SETTINGS", "24Hour_enabled", inifile);
-            lang = int.Parse(SettingWindow.GetValueString("SETTINGS", "Language", inifile));
+            int.TryParse(SettingWindow.GetValueString("SETTINGS", "Language", inifile), out lang);
             CultureInfo cultureInfo = new CultureInfo("en-US");
             if (lang == 1)
             {

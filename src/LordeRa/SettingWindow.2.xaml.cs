@@ -190,7 +190,7 @@ namespace LordeRa
                    Chk24Hour.IsOn = true;
                 }
                 
-                languageComboBox.SelectedIndex = int.Parse(GetValueString("SETTINGS", "Language", inifile));
+                languageComboBox.SelectedIndex = int.TryParse(GetValueString("SETTINGS", "Language", inifile), out int language) ? language : 0;
 
                 System.Threading.Thread.GetDomain().SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
                 if (((System.Security.Principal.WindowsPrincipal)System.Threading.Thread.CurrentPrincipal).IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator) == true)
@@ -260,8 +260,8 @@ namespace LordeRa
                     }
                 }
                 
-                Btn_trans_slide.Value = double.Parse(GetValueString("SETTINGS", "Btn_transparent", inifile));
-                DateTimeColor_slide.Value = double.Parse(GetValueString("SETTINGS", "DateTimeColor", inifile));
+                Btn_trans_slide.Value = double.TryParse(GetValueString("SETTINGS", "Btn_transparent", inifile), out double btnTransparent) ? btnTransparent : 0;
+                DateTimeColor_slide.Value = double.TryParse(GetValueString("SETTINGS", "DateTimeColor", inifile), out double dateTimeColor) ? dateTimeColor : 0;
                 try
                 {
                     RoomNameColor_slide.Value = double.Parse(GetValueString("SETTINGS", "RoomNameColor", inifile));

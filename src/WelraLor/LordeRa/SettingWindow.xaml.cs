@@ -162,7 +162,7 @@ namespace LordeRa
 			else if (sender == LaunchApp32 || sender == ImgLauncher32 || sender == NameLaunchApp32 || sender == ChkLaunchApp32 || sender == ChkLaunchApp32_enable || sender == PathLaunchApp32 || sender == BtnLaunchApp32 || sender == BtnLaunchApp32_clear) { i = 3; j = 2; }
 			else if (sender == LaunchApp33 || sender == ImgLauncher33 || sender == NameLaunchApp33 || sender == ChkLaunchApp33 || sender == ChkLaunchApp33_enable || sender == PathLaunchApp33 || sender == BtnLaunchApp33 || sender == BtnLaunchApp33_clear) { i = 3; j = 3; }
 
-			if ((int)e.Data.GetData("EffectiveDropEffects") == (int)System.Windows.DragDropEffects.Move)
+			if ((e.Data.GetData("EffectiveDropEffects") as int?) == (int)System.Windows.DragDropEffects.Move)
 			{
 				for (int ii = 1; ii <= 3; ii++)
 				{
