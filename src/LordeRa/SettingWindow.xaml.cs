@@ -1,521 +1,824 @@
-using Microsoft.Win32;
 using System;
-using System.Diagnostics;
-using MahApps.Metro.Controls;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+using System.Windows.Shapes;
+
+using System.Windows.Controls.Primitives;
+
+using ComboBox = System.Windows.Controls.ComboBox;
+using UserControl = System.Windows.Controls.UserControl;
+using TextBox = System.Windows.Controls.TextBox;
+using System.Windows.Threading;
+using System.Threading;
+using System.Windows.Resources;
+using Point = System.Windows.Point;
+using MessageBox = System.Windows.MessageBox;
+using Application = System.Windows.Forms.Application;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security.Principal;
+using System.Security.Cryptography;
 using System.IO;
+
+using Path = System.IO.Path;
+using static System.Environment;
+using MahApps.Metro.Controls;
+using Microsoft.WindowsAPICodePack.Shell;
+using Microsoft.Win32;
+using System.Windows.Media.Effects;
+using System.Windows.Media.Animation;
 
 namespace LordeRa
 {
     /// <summary>
-    /// SettingWindow.xaml 的交互逻辑
+    /// SettingWindow.xaml の相互作用ロジック
     /// </summary>
     public partial class SettingWindow : MetroWindow
     {
-        // コンストラクタが読み込んだレジストリの状態 (未読込は "")
-        public static string Enable_install_flag = "";
-        public static string Enable_uninstall_flag = "";
-        public static string Enable_autorun_flag = "";
-        public static string Enable_TaskManager_flag = "";
-        public static string Enable_desktop_taskbar_flag = "";
-        public static string Enable_shutdown_flag = "";
-        public static string Enable_WindowsSettings_flag = "";
-        public static string Enable_registry_changes_flag = "";
-        public static string Enable_password_change_flag = "";
-        public static string Enable_USB_devices_flag = "";
-
-        private static RegistryKey OpenBaseKey(RegistryHive hive)
+        private bool kiosk_mode = true;
+        public SettingWindow()
         {
-            return RegistryKey.OpenBaseKey(hive, is64bit ? RegistryView.Registry64 : RegistryView.Default);
-        }
+            InitializeComponent();
+            Topmost = true;
+            SetLanguage("en");
 
-        public static void SetRegistryValue(RegistryHive hive, string subKey, string name, object value, RegistryValueKind kind)
-        {
-            using (RegistryKey baseKey = OpenBaseKey(hive))
-            using (RegistryKey key = baseKey.CreateSubKey(subKey))
-            {
-                key.SetValue(name, value, kind);
-            }
-        }
-
-        public static void DeleteRegistrySubKey(RegistryHive hive, string subKey)
-        {
-            using (RegistryKey baseKey = OpenBaseKey(hive))
-            {
-                baseKey.DeleteSubKeyTree(subKey, false);
-            }
-        }
-
-        private static string GetRegKey(RegistryHive hive, string subKey, string name)
-        {
-            using (RegistryKey baseKey = OpenBaseKey(hive))
-            using (RegistryKey key = baseKey.OpenSubKey(subKey))
-            {
-                return key?.GetValue(name)?.ToString() ?? "";
-            }
-        }
-
-        public static string GetRegKeyLM(string subKey, string name)
-        {
-            return GetRegKey(RegistryHive.LocalMachine, subKey, name);
-        }
-
-        public static string GetRegKeyCU(string subKey, string name)
-        {
-            return GetRegKey(RegistryHive.CurrentUser, subKey, name);
-        }
-
-        public static void SetRegKeyCU(string subKey, string name, string value)
-        {
-            SetRegistryValue(RegistryHive.CurrentUser, subKey, name, value, RegistryValueKind.String);
-        }
-
-        public static void DeleteRegKey(string subKey, string name)
-        {
-            using (RegistryKey baseKey = OpenBaseKey(RegistryHive.CurrentUser))
-            using (RegistryKey key = baseKey.OpenSubKey(subKey, true))
-            {
-                key?.DeleteValue(name, false);
-            }
-        }
-
-        // flag 0: 制限 (restricted を書き込む)、flag 1: 許可 (0 を書き込む)。書き込んだら 1 を返す
-        private static int SetPolicy(int flag, string currentFlag, RegistryHive hive, string subKey, string[] names, int restricted, string option)
-        {
+            System.Reflection.Assembly asm = System.Reflection.Assembly.GetEntryAssembly();
+            File.SetAttributes(pwfile, FileAttributes.Hidden);
             try
             {
-                if ((flag == 0 && currentFlag == "0") || (flag == 1 && currentFlag != "0"))
+                PathShowImg.Text = GetValueString("SETTINGS", "BG_image", inifile);
+
+                NameLauncher1.Text = GetValueString("SETTINGS", "Launcher1Name", inifile);
+                NameLauncher2.Text = GetValueString("SETTINGS", "Launcher2Name", inifile);
+                NameLauncher3.Text = GetValueString("SETTINGS", "Launcher3Name", inifile);
+
+                PathLaunchApp11.Text = GetValueString("SETTINGS", "LaunchApp11", inifile);
+                PathLaunchApp12.Text = GetValueString("SETTINGS", "LaunchApp12", inifile);
+                PathLaunchApp13.Text = GetValueString("SETTINGS", "LaunchApp13", inifile);
+                NameLaunchApp11.Text = GetValueString("SETTINGS", "LaunchApp11Name", inifile);
+                NameLaunchApp12.Text = GetValueString("SETTINGS", "LaunchApp12Name", inifile);
+                NameLaunchApp13.Text = GetValueString("SETTINGS", "LaunchApp13Name", inifile);
+
+                PathLaunchApp21.Text = GetValueString("SETTINGS", "LaunchApp21", inifile);
+                PathLaunchApp22.Text = GetValueString("SETTINGS", "LaunchApp22", inifile);
+                PathLaunchApp23.Text = GetValueString("SETTINGS", "LaunchApp23", inifile);
+                NameLaunchApp21.Text = GetValueString("SETTINGS", "LaunchApp21Name", inifile);
+                NameLaunchApp22.Text = GetValueString("SETTINGS", "LaunchApp22Name", inifile);
+                NameLaunchApp23.Text = GetValueString("SETTINGS", "LaunchApp23Name", inifile);
+
+                PathLaunchApp31.Text = GetValueString("SETTINGS", "LaunchApp31", inifile);
+                PathLaunchApp32.Text = GetValueString("SETTINGS", "LaunchApp32", inifile);
+                PathLaunchApp33.Text = GetValueString("SETTINGS", "LaunchApp33", inifile);
+                NameLaunchApp31.Text = GetValueString("SETTINGS", "LaunchApp31Name", inifile);
+                NameLaunchApp32.Text = GetValueString("SETTINGS", "LaunchApp32Name", inifile);
+                NameLaunchApp33.Text = GetValueString("SETTINGS", "LaunchApp33Name", inifile);
+
+                NameLauncher1_menu.Text = GetValueString("SETTINGS", "Launcher1Name", inifile);
+                NameLauncher2_menu.Text = GetValueString("SETTINGS", "Launcher2Name", inifile);
+                NameLauncher3_menu.Text = GetValueString("SETTINGS", "Launcher3Name", inifile);
+
+                if (GetValueString("SETTINGS", "ShowLauncher_startup", inifile) == "1")
                 {
-                    foreach (string name in names)
+                    ChkShowLauncher.IsOn = true;
+                }
+
+                if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "11")
+                {
+                    ChkLaunchApp11.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "12")
+                {
+                    ChkLaunchApp12.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "13")
+                {
+                    ChkLaunchApp13.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "21")
+                {
+                    ChkLaunchApp21.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "22")
+                {
+                    ChkLaunchApp22.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "23")
+                {
+                    ChkLaunchApp23.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "31")
+                {
+                    ChkLaunchApp31.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "32")
+                {
+                    ChkLaunchApp32.IsOn = true;
+                }
+                else if (GetValueString("SETTINGS", "LaunchApp_startup_enabled", inifile) == "33")
+                {
+                    ChkLaunchApp33.IsOn = true;
+                }
+
+                if (GetValueString("SETTINGS", "LaunchApp11_disable", inifile) == "1")
+                {
+                    ChkLaunchApp11_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp12_disable", inifile) == "1")
+                {
+                    ChkLaunchApp12_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp13_disable", inifile) == "1")
+                {
+                    ChkLaunchApp13_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp21_disable", inifile) == "1")
+                {
+                    ChkLaunchApp21_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp22_disable", inifile) == "1")
+                {
+                    ChkLaunchApp22_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp23_disable", inifile) == "1")
+                {
+                    ChkLaunchApp23_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp31_disable", inifile) == "1")
+                {
+                    ChkLaunchApp31_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp32_disable", inifile) == "1")
+                {
+                    ChkLaunchApp32_enable.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "LaunchApp33_disable", inifile) == "1")
+                {
+                    ChkLaunchApp33_enable.IsOn = true;
+                }
+
+                if (GetValueString("SETTINGS", "Launcher1_icon", inifile) == "1")
+                {
+                    ChkLauncher1_icon.IsOn = true;
+                }
+                else
+                {
+                    Launcher1_icon.Opacity = 0.2;
+                }
+                if (GetValueString("SETTINGS", "Launcher2_icon", inifile) == "1")
+                {
+                    ChkLauncher2_icon.IsOn = true;
+                }
+                else
+                {
+                    Launcher2_icon.Opacity = 0.2;
+                }
+                if (GetValueString("SETTINGS", "Launcher3_icon", inifile) == "1")
+                {
+                    ChkLauncher3_icon.IsOn = true;
+                }
+                else
+                {
+                    Launcher3_icon.Opacity = 0.2;
+                }
+                
+                if (GetValueString("SETTINGS", "24Hour_enabled", inifile) == "1")
+                {
+                   Chk24Hour.IsOn = true;
+                }
+                
+                languageComboBox.SelectedIndex = int.TryParse(GetValueString("SETTINGS", "Language", inifile), out int language) ? language : 0;
+
+                System.Threading.Thread.GetDomain().SetPrincipalPolicy(PrincipalPolicy.WindowsPrincipal);
+                if (((System.Security.Principal.WindowsPrincipal)System.Threading.Thread.CurrentPrincipal).IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator) == true)
+                {
+                    PathLaunchApp11.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp12.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp13.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp21.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp22.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp23.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp31.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp32.Watermark = Resources["str_NoRegisteredApp2"];
+                    PathLaunchApp33.Watermark = Resources["str_NoRegisteredApp2"];
+
+                    Enable_install_flag = GetRegKeyLM(@"SOFTWARE\Policies\Microsoft\Windows\Installer", "DisableMSI");
+                    if (Enable_install_flag != "2")
                     {
-                        SetRegistryValue(hive, subKey, name, flag == 0 ? restricted : 0, RegistryValueKind.DWord);
+                        Enable_install.IsOn = true;
                     }
-                    return 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting " + option + " option: " + ex);
-            }
-            return 0;
-        }
 
-        //アプリのインストールを禁止
-        public static int Enable_install_set(int flag)
-        {
-            return SetPolicy(flag, Enable_install_flag, RegistryHive.LocalMachine, @"SOFTWARE\Policies\Microsoft\Windows\Installer", new[] { "DisableMSI" }, 2, "K_INSTALL");
-        }
-
-        //アプリのアンインストールを禁止
-        public static int Enable_uninstall_set(int flag)
-        {
-            return SetPolicy(flag, Enable_uninstall_flag, RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", new[] { "NoProgramsAndFeatures" }, 1, "K_UNINSTALL");
-        }
-
-        //自動再生を禁止
-        public static int Enable_autorun_set(int flag)
-        {
-            return SetPolicy(flag, Enable_autorun_flag, RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", new[] { "DisableAutoplay" }, 1, "K_AUTORUN");
-        }
-
-        //タスクマネージャーを禁止
-        public static int Enable_TaskManager_set(int flag)
-        {
-            return SetPolicy(flag, Enable_TaskManager_flag, RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", new[] { "DisableTaskMgr" }, 1, "K_TASKMANAGER");
-        }
-
-        //Windowsキーとタスクバーの変更を禁止
-        public static int Enable_desktop_taskbar_set(int flag)
-        {
-            return SetPolicy(flag, Enable_desktop_taskbar_flag, RegistryHive.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", new[] { "NoWinKeys", "TaskbarLockAll" }, 1, "K_DESKTOP_TASKBAR");
-        }
-
-        //禁用桌面顶栏和（重启，注销，休眠，切换用户，锁定）
-        public static int Enable_shutdown_set(int flag)
-        {
-            int regvalue = 0;
-            //禁用桌面顶栏
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideShutDown", "value", 1, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\current\Start\HideShutDown", "value", 1, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HidePowerButton", "value", 1, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\current\Start\HidePowerButton", "value", 1, RegistryValueKind.DWord);
-                    regvalue = 1;
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideShutDown", "value", 0, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\current\Start\HideShutDown", "value", 0, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HidePowerButton", "value", 0, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\current\Start\HidePowerButton", "value", 0, RegistryValueKind.DWord);
-                    regvalue = 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_SHUTDOWN option: " + ex);
-            }
-
-            //禁用睡眠
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideSleep", "value", 1, RegistryValueKind.DWord);
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideSleep", "value", 0, RegistryValueKind.DWord);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_SLEEP option: " + ex);
-            }
-            //禁用锁定
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation", 1, RegistryValueKind.DWord);
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableLockWorkstation", 0, RegistryValueKind.DWord);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_LOCK option: " + ex);
-            }
-            //禁用休眠
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideHibernate", "value", 1, RegistryValueKind.DWord);
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideHibernate", "value", 0, RegistryValueKind.DWord);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_HIBERANATE option: " + ex);
-            }
-            //禁用切换用户
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "HideFastUserSwitching", 1, RegistryValueKind.DWord);
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "HideFastUserSwitching", 0, RegistryValueKind.DWord);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_USERSWITCH option: " + ex);
-            }
-            //禁用注销
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoLogoff", 1, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "StartMenuLogOff", 1, RegistryValueKind.DWord);
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoLogoff", 0, RegistryValueKind.DWord);
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "StartMenuLogOff", 0, RegistryValueKind.DWord);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_SIGNOUT option: " + ex);
-            }
-            //禁用重启
-            try
-            {
-                if (flag == 0 && Enable_shutdown_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideRestart", "value", 1, RegistryValueKind.DWord);
-                }
-                else if (flag == 1 && Enable_shutdown_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\PolicyManager\default\Start\HideRestart", "value", 0, RegistryValueKind.DWord);
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_RESTART option: " + ex);
-            }
-
-            if (flag == 1 && Enable_shutdown_flag != "0")
-            {
-                DeleteRegistrySubKey(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options\cmd.exe");
-            }
-
-            return regvalue;
-        }
-
-        //禁用控制面板
-        public static int Enable_WindowsSettings_set(int flag)
-        {
-            try
-            {
-                if (flag == 0 && Enable_WindowsSettings_flag == "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoControlPanel", 1, RegistryValueKind.DWord);
-                    return 1;
-                }
-                else if (flag == 1 && Enable_WindowsSettings_flag != "0")
-                {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoControlPanel", 0, RegistryValueKind.DWord);
-                    return 1;
-                }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_SETTINGS option: " + ex);
-            }
-            return 0;
-        }
-
-        //注册表修改权限
-
-        public static int Enable_registry_changes_set(int flag)
-        {
-            try
-            {
-                if (flag == 0 && Enable_registry_changes_flag == "")
-                {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options\regedit.exe", "Debugger", "ntsd -c q", RegistryValueKind.String);
-                    Process[] arr = Process.GetProcessesByName("regedit");
-                    for (int i = 0; i < arr.Length; ++i)
+                    Enable_uninstall_flag = GetRegKeyCU(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Programs", "NoProgramsAndFeatures");
+                    if (Enable_uninstall_flag != "1")
                     {
-                        arr[i].Kill();
+                        Enable_uninstall.IsOn = true;
                     }
-                    return 1;
+
+                    Enable_autorun_flag = GetRegKeyCU(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\AutoplayHandlers", "DisableAutoplay");
+                    if (Enable_autorun_flag != "1")
+                    {
+                        Enable_autorun.IsOn = true;
+                    }
+
+                    Enable_TaskManager_flag = GetRegKeyCU(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableTaskMgr");
+                    if (Enable_TaskManager_flag != "1")
+                    {
+                        Enable_TaskManager.IsOn = true;
+                    }
+
+                    Enable_desktop_taskbar_flag = GetRegKeyCU(@"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoWinKeys");
+                    if (Enable_desktop_taskbar_flag != "1" && GetRegKeyCU(@"Software\Microsoft\Windows\CurrentVersion\Policies\Explorer", "TaskbarLockAll") != "1")
+                    {
+                        Enable_desktop_taskbar.IsOn = true;
+                    }
+
+                    Enable_shutdown_flag = GetRegKeyLM(@"SOFTWARE\Microsoft\PolicyManager\default\Start\HidePowerButton", "value");
+                    if (Enable_shutdown_flag != "1")
+                    {
+                        Enable_shutdown.IsOn = true;
+                    }
+
+                    Enable_WindowsSettings_flag = GetRegKeyCU(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\Explorer", "NoControlPanel");
+                    if (Enable_WindowsSettings_flag != "1")
+                    {
+                        Enable_WindowsSettings.IsOn = true;
+                    }
+
+                    Enable_registry_changes_flag = GetRegKeyLM(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options\regedit.exe", "Debugger");
+                    if (Enable_registry_changes_flag !=  "ntsd -c q")
+                    {
+                        Enable_registry_changes.IsOn = true;
+                    }
+
+                    Enable_password_change_flag = GetRegKeyCU(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableChangePassword");
+                    if (Enable_password_change_flag != "1")
+                    {
+                        Enable_password_change.IsOn = true;
+                    }
                 }
-                else if (flag == 1 && Enable_registry_changes_flag != "")
+                
+                Btn_trans_slide.Value = double.TryParse(GetValueString("SETTINGS", "Btn_transparent", inifile), out double btnTransparent) ? btnTransparent : 0;
+                DateTimeColor_slide.Value = double.TryParse(GetValueString("SETTINGS", "DateTimeColor", inifile), out double dateTimeColor) ? dateTimeColor : 0;
+                try
                 {
-                    DeleteRegistrySubKey(RegistryHive.LocalMachine, @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options\regedit.exe");
-                    return 1;
+                    RoomNameColor_slide.Value = double.Parse(GetValueString("SETTINGS", "RoomNameColor", inifile));
                 }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_CHANGING_REGISTRY option: " + ex);
-            }
-            return 0;
-        }
-
-        //禁用密码的修改
-        public static int Enable_password_change_set(int flag)
-        {
-            try
-            {
-                if (flag == 0 && Enable_password_change_flag == "0")
+                catch
                 {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableChangePassword", 1, RegistryValueKind.DWord);
-                    return 1;
+                    RoomNameColor_slide.Value = DateTimeColor_slide.Value;
                 }
-                else if (flag == 1 && Enable_password_change_flag != "0")
+                RoomName.Text = GetValueString("SETTINGS", "RoomName", inifile);
+                if (GetValueString("SETTINGS", "RoomNameposition", inifile) == "0")
                 {
-                    SetRegistryValue(RegistryHive.CurrentUser, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System", "DisableChangePassword", 0, RegistryValueKind.DWord);
-                    return 1;
+                    RoomName_right.IsChecked = true;
                 }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_CHANGING_PASSWORD option: " + ex);
-            }
-            return 0;
-        }
-
-        //禁用USB读取和存储
-        public static int Enable_USB_devices_set(int flag)
-        {
-            try
-            {
-                if (flag == 0 && Enable_USB_devices_flag == "0")
+                else
                 {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SYSTEM\CurrentControlSet\Services\USBSTOR", "Start", 4, RegistryValueKind.DWord);
-                    return 1;
-                } else if (flag == 1 && Enable_USB_devices_flag != "0") {
-                    SetRegistryValue(RegistryHive.LocalMachine, @"SYSTEM\CurrentControlSet\Services\USBSTOR", "Start", 3, RegistryValueKind.DWord);
-                    return 1;
+                    RoomName_left.IsChecked = true;
                 }
-            }
-            catch (Exception ex)
-            {
-                Log("Error while setting K_USB_Storage option: " + ex);
-            }
-            return 0;
-        }
 
-        private void Enable_install_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_uninstall_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_autorun_Checked(object sender, RoutedEventArgs e)
-        {
-        }
-
-        private void Enable_TaskManager_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_desktop_taskbar_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_shutdown_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_WindowsSettings_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_registry_changes_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_password_change_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_USB_devices_Checked(object sender, RoutedEventArgs e)
-        {
-
-        }
-
-        private void Enable_Reset_Checked(object sender, RoutedEventArgs e)
-        {
-            if(Enable_Reset.IsOn == true)
-            {
-                Enable_CloseApp.IsEnabled = true;
-                Enable_Clear_Edge.IsEnabled = true;
-                Enable_Clear_Chrome.IsEnabled = true;
-                Enable_Delete_Recycle.IsEnabled = true;
-                Enable_Delete_Download.IsEnabled = true;
-                Enable_Delete_Desktop.IsEnabled = true;
-
-                if(Enable_CloseApp.IsOn == true)
+                if (GetValueString("SETTINGS", "needAdmin", inifile) == "1")
                 {
-                    Show_CloseApp.IsEnabled = true;
+                    WriteValueString("SETTINGS", "needAdmin", "0", inifile);
+
+                    BtnlistItemSecurity_Clicked();
                 }
-                if (Enable_Clear_Edge.IsOn == true)
+                else
                 {
-                    Show_Clear_Edge.IsEnabled = true;
+                    BtnlistItemMeet_pressed();
                 }
-                if (Enable_Clear_Chrome.IsOn == true)
-                {
-                    Show_Clear_Chrome.IsEnabled = true;
-                }
-                if (Enable_Delete_Recycle.IsOn == true)
-                {
-                    Show_Delete_Recycle.IsEnabled = true;
-                }
-                if (Enable_Delete_Download.IsOn == true)
-                {
-                    Show_Delete_Download.IsEnabled = true;
-                }
-            } else
-            {
+
+                AppVersion.Content = "Ver. " + System.Diagnostics.FileVersionInfo.GetVersionInfo(asm.Location).FileVersion; // 「1.0.0.0」
+
+                Enable_Reset.IsOn = false;
                 Enable_CloseApp.IsEnabled = false;
                 Enable_Clear_Edge.IsEnabled = false;
                 Enable_Clear_Chrome.IsEnabled = false;
                 Enable_Delete_Recycle.IsEnabled = false;
                 Enable_Delete_Download.IsEnabled = false;
-                Enable_Delete_Desktop.IsEnabled = false;
-
+                Show_CloseApp.IsChecked = true;
+                Show_Clear_Edge.IsChecked = true;
+                Show_Clear_Chrome.IsChecked = true;
+                Show_Delete_Recycle.IsChecked = true;
+                Show_Delete_Download.IsChecked = true;
                 Show_CloseApp.IsEnabled = false;
                 Show_Clear_Edge.IsEnabled = false;
                 Show_Clear_Chrome.IsEnabled = false;
                 Show_Delete_Recycle.IsEnabled = false;
                 Show_Delete_Download.IsEnabled = false;
+
+                if (GetValueString("SETTINGS", "Enable_CloseApp", inifile) == "1")
+                {
+                    Enable_CloseApp.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "Enable_Clear_Edge", inifile) == "1")
+                {
+                    Enable_Clear_Edge.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "Enable_Clear_Chrome", inifile) == "1")
+                {
+                    Enable_Clear_Chrome.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "Enable_Delete_Recycle", inifile) == "1")
+                {
+                    Enable_Delete_Recycle.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "Enable_Delete_Download", inifile) == "1")
+                {
+                    Enable_Delete_Download.IsOn = true;
+                }
+                if (GetValueString("SETTINGS", "Show_CloseApp", inifile) == "0")
+                {
+                    Show_CloseApp.IsChecked = false;
+                }
+                if (GetValueString("SETTINGS", "Show_Clear_Edge", inifile) == "0")
+                {
+                    Show_Clear_Edge.IsChecked = false;
+                }
+                if (GetValueString("SETTINGS", "Show_Clear_Chrome", inifile) == "0")
+                {
+                    Show_Clear_Chrome.IsChecked = false;
+                }
+                if (GetValueString("SETTINGS", "Show_Delete_Recycle", inifile) == "0")
+                {
+                    Show_Delete_Recycle.IsChecked = false;
+                }
+                if (GetValueString("SETTINGS", "Show_Delete_Download", inifile) == "0")
+                {
+                    Show_Delete_Download.IsChecked = false;
+                }
+                if (GetValueString("SETTINGS", "Enable_Reset", inifile) == "1")
+                {
+                    Enable_Reset.IsOn = true;
+                }
+
+                if (GetValueString("SETTINGS", "ShowClose", inifile) == "1")
+                {
+                    ChkShowClose.IsOn = true;
+                }
+                if(GetValueString("SETTINGS","ShowSettingBtn",inifile) == "1")
+                {
+                    ChkShowSettingBtn.IsOn = true;
+                }
+            }
+            catch
+            { }
+
+            try
+            {
+                GetIconImage("1");
+            }
+            catch
+            {
+            }
+            try
+            {
+                GetIconImage("2");
+            }
+            catch
+            {
+            }
+            try
+            {
+                GetIconImage("3");
+            }
+            catch
+            {
+            }
+
+
+            MouseLeftButtonDown += (sender, e) => {
+                DragMove();
+            };
+        }
+
+        private void SetLanguage(string cultureCode)
+        {
+            var rd = new ResourceDictionary();
+            rd.Source = new Uri("Resources/StringResource." + cultureCode + ".xaml", UriKind.Relative);
+            Resources.MergedDictionaries.Add(rd);
+        }
+
+        private void languageComboBoxSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var cultureCodeList = new string[] { "en", "ja" };
+            SetLanguage(cultureCodeList[languageComboBox.SelectedIndex]);
+        }
+        
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        private static extern uint GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, uint nSize, string lpFileName);
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        private static extern bool WritePrivateProfileString(string lpAppName, string lpKeyName, string lpString, string lpFileName);
+
+        public static string GetValueString(string section, string key, string fileName)
+        {
+            // StringBuilderオブジェクトを用意
+            StringBuilder stringBuilder = new StringBuilder(1024);
+
+            try
+            {
+                GetPrivateProfileString(
+                    section,
+                    key,
+                    "",
+                    stringBuilder,
+                    System.Convert.ToUInt32(stringBuilder.Capacity),
+                    fileName
+                );
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+            // 取得した文字列を返す
+            return stringBuilder.ToString();
+        }
+
+        // 指定のinifileに値を書き込むサンプル
+        public static bool WriteValueString(string section, string key, string value, string fileName)
+        {
+            try
+            {
+                WritePrivateProfileString(
+                    section,
+                    key,
+                    value,
+                    fileName
+                );
+
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+
+            // 書き込み成功の場合はtrueを返す
+            return true;
+        }
+
+        private void BtnShowImg_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "画像ファイル (*.png, *.jpg)|*.png;*.jpg";
+                openFileDialog.Title = "アプリを選択";
+
+                //カレントディレクトリ設定
+                string d = PathShowImg.Text;
+                if (!d.Contains(@"\"))
+                {
+                    d = Application.ExecutablePath;
+                }
+                int p = d.LastIndexOf(@"\");
+                d = d.Remove(p + 1);
+                openFileDialog.InitialDirectory = d;
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathShowImg.Text = openFileDialog.FileName;
+                }
+
+            }
+            catch (System.Exception)
+            {
             }
         }
 
-        private void Enable_CloseApp_Checked(object sender, RoutedEventArgs e)
+        private void BtnLaunchApp11_Click(object sender, RoutedEventArgs e)
         {
-            if(Enable_Reset.IsOn == true && Enable_CloseApp.IsOn == true)
+            try
             {
-                Show_CloseApp.IsEnabled = true;
-            } else
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp11.Text.Length > 0)
+                {
+                    int p = PathLaunchApp11.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp11.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp11.Text = openFileDialog.FileName;
+
+                    NameLaunchApp11.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher11.Source = file.Thumbnail.BitmapSource;
+                }
+
+            }
+            catch (System.Exception)
             {
-                Show_CloseApp.IsEnabled = false;
             }
         }
 
-        private void Enable_Clear_Edge_Checked(object sender, RoutedEventArgs e)
+        private void BtnLaunchApp12_Click(object sender, RoutedEventArgs e)
         {
-            if (Enable_Reset.IsOn == true && Enable_Clear_Edge.IsOn == true)
+            try
             {
-                Show_Clear_Edge.IsEnabled = true;
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp12.Text.Length > 0)
+                {
+                    int p = PathLaunchApp12.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp12.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp12.Text = openFileDialog.FileName;
+
+                    NameLaunchApp12.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher12.Source = file.Thumbnail.BitmapSource;
+                }
+
             }
-            else
+            catch (System.Exception)
             {
-                Show_Clear_Edge.IsEnabled = false;
             }
         }
 
-        private void Enable_Clear_Chrome_Checked(object sender, RoutedEventArgs e)
+        private void BtnLaunchApp13_Click(object sender, RoutedEventArgs e)
         {
-            if (Enable_Reset.IsOn == true && Enable_Clear_Chrome.IsOn == true)
+            try
             {
-                Show_Clear_Chrome.IsEnabled = true;
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp13.Text.Length > 0)
+                {
+                    int p = PathLaunchApp13.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp13.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp13.Text = openFileDialog.FileName;
+
+                    NameLaunchApp13.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher13.Source = file.Thumbnail.BitmapSource;
+                }
+
             }
-            else
+            catch (System.Exception)
             {
-                Show_Clear_Chrome.IsEnabled = false;
             }
         }
 
-        private void Enable_Delete_Recycle_Checked(object sender, RoutedEventArgs e)
+        private void BtnLaunchApp21_Click(object sender, RoutedEventArgs e)
         {
-            if (Enable_Reset.IsOn == true && Enable_Delete_Recycle.IsOn == true)
+            try
             {
-                Show_Delete_Recycle.IsEnabled = true;
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp21.Text.Length > 0)
+                {
+                    int p = PathLaunchApp21.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp21.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp21.Text = openFileDialog.FileName;
+
+                    NameLaunchApp21.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher21.Source = file.Thumbnail.BitmapSource;
+                }
             }
-            else
+            catch (System.Exception)
             {
-                Show_Delete_Recycle.IsEnabled = false;
             }
         }
 
-        private void Enable_Delete_Download_Checked(object sender, RoutedEventArgs e)
+        private void BtnLaunchApp22_Click(object sender, RoutedEventArgs e)
         {
-            if (Enable_Reset.IsOn == true && Enable_Delete_Download.IsOn == true)
+            try
             {
-                Show_Delete_Download.IsEnabled = true;
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp22.Text.Length > 0)
+                {
+                    int p = PathLaunchApp22.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp22.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp22.Text = openFileDialog.FileName;
+
+                    NameLaunchApp22.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher22.Source = file.Thumbnail.BitmapSource;
+                }
+
             }
-            else
+            catch (System.Exception)
             {
-                Show_Delete_Download.IsEnabled = false;
             }
         }
+
+        private void BtnLaunchApp23_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp23.Text.Length > 0)
+                {
+                    int p = PathLaunchApp23.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp23.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp23.Text = openFileDialog.FileName;
+
+                    NameLaunchApp23.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher23.Source = file.Thumbnail.BitmapSource;
+                }
+
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private void BtnLaunchApp31_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp31.Text.Length > 0)
+                {
+                    int p = PathLaunchApp31.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp31.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp31.Text = openFileDialog.FileName;
+
+                    NameLaunchApp31.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher31.Source = file.Thumbnail.BitmapSource;
+                }
+
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private void BtnLaunchApp32_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp32.Text.Length > 0)
+                {
+                    int p = PathLaunchApp32.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp32.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp32.Text = openFileDialog.FileName;
+
+                    NameLaunchApp32.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher32.Source = file.Thumbnail.BitmapSource;
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private void BtnLaunchApp33_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = "file (*.exe,*.lnk)|*.exe;*.lnk|All files (*.*)|*.*";
+                openFileDialog.Title = "Select application";
+
+                //カレントディレクトリ設定
+                if (PathLaunchApp33.Text.Length > 0)
+                {
+                    int p = PathLaunchApp33.Text.LastIndexOf(@"\");
+                    string d = PathLaunchApp33.Text.Remove(p + 1);
+                    openFileDialog.InitialDirectory = d;
+                }
+
+                bool? result = openFileDialog.ShowDialog();
+                //ダイアログボックスを表示し、OKボタンが選択された場合は、選択されたファイルパスをテキストボックスに表示
+                if (result == true)
+                {
+                    PathLaunchApp33.Text = openFileDialog.FileName;
+
+                    NameLaunchApp33.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
+
+                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
+                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                    ImgLauncher33.Source = file.Thumbnail.BitmapSource;
+                }
+
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        #region OKボタン
+        /// <summary>
+        /// OKボタン押下
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void BtnOK_Click(object sender, RoutedEventArgs e)
+        {
+            SaveSetting();
+
+            DialogResult = true;
+            Close();
+        }
+        #endregion
+
+
     }
 }
