@@ -510,8 +510,8 @@ namespace LordeRa
                 }
                 else
                 {
-                    string l_strwindowNmae = "SHARP HomeLauncher";
-                    int l_wHandle = MainWindow.FindWindow(null, l_strwindowNmae);
+                    string l_strwindowName = "SHARP HomeLauncher";
+                    int l_wHandle = MainWindow.FindWindow(null, l_strwindowName);
                     if (l_wHandle > 0)
                     {
                         MainWindow.SendMessage(l_wHandle, MainWindow.WM_SYSCOMMAND, MainWindow.SC_CLOSE, 0);
@@ -559,8 +559,8 @@ namespace LordeRa
             hm.Top = h0 - h - 170;
             hm.Left = w0 - w;
 
-            string l_strwindowNmae = "SHARP HomeLauncher";
-            IntPtr l_wHandle = HomeLauncher.FindWindow((string)null, l_strwindowNmae);
+            string l_strwindowName = "SHARP HomeLauncher";
+            IntPtr l_wHandle = HomeLauncher.FindWindow((string)null, l_strwindowName);
             IntPtr zero = IntPtr.Zero;
             if (!zero.Equals((object)l_wHandle))
             {

@@ -176,8 +176,8 @@ namespace LordeRa
 
 							if (!string.IsNullOrEmpty(PathLaunchApp))
 							{
-								ExeIcon Exelcon = new ExeIcon(this);
-								Exelcon.GetAppIcon(PathLaunchApp, "PNG", (System.Windows.Controls.Image)typeof(SettingWindow).GetField("ImgLauncher" + ii + "" + jj + "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this));
+								ExeIcon exeIcon = new ExeIcon(this);
+								exeIcon.GetAppIcon(PathLaunchApp, "PNG", (System.Windows.Controls.Image)typeof(SettingWindow).GetField("ImgLauncher" + ii + "" + jj + "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this));
 								((MahApps.Metro.Controls.ToggleSwitch)typeof(SettingWindow).GetField("ChkLaunchApp" + ii + "" + jj + "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this)).IsEnabled = true;
 							}
 						}
