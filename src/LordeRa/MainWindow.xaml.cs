@@ -295,7 +295,6 @@ namespace LordeRa
 
         private void OpenApp21Button_Click()
         {
-            ProcessStartInfo psi = new ProcessStartInfo();
             try
             {
                 string launchApp = "";
@@ -330,7 +329,6 @@ namespace LordeRa
 
         private void OpenApp22Button_Click()
         {
-            ProcessStartInfo psi = new ProcessStartInfo();
             try
             {
                 string launchApp = "";
@@ -560,9 +558,8 @@ namespace LordeRa
             hm.Left = w0 - w;
 
             string l_strwindowName = "SHARP HomeLauncher";
-            IntPtr l_wHandle = HomeLauncher.FindWindow((string)null, l_strwindowName);
-            IntPtr zero = IntPtr.Zero;
-            if (!zero.Equals((object)l_wHandle))
+            IntPtr l_wHandle = HomeLauncher.FindWindow(null, l_strwindowName);
+            if (l_wHandle != IntPtr.Zero)
             {
                 HomeLauncher.SetForegroundWindow(l_wHandle);
             }
@@ -605,7 +602,7 @@ namespace LordeRa
                     {
                         BtnImage1.Width = 126;
                         BtnImage1.Height = 126;
-                        BtnImage1.Source = (ImageSource)MultiIconImage("1");
+                        BtnImage1.Source = MultiIconImage("1");
                     }
                     catch
                     {
@@ -624,7 +621,7 @@ namespace LordeRa
                     {
                         BtnImage2.Width = 126;
                         BtnImage2.Height = 126;
-                        BtnImage2.Source = (ImageSource)MultiIconImage("2");
+                        BtnImage2.Source = MultiIconImage("2");
                     }
                     catch
                     {
@@ -643,7 +640,7 @@ namespace LordeRa
                     {
                         BtnImage3.Width = 126;
                         BtnImage3.Height = 126;
-                        BtnImage3.Source = (ImageSource)MultiIconImage("3");
+                        BtnImage3.Source = MultiIconImage("3");
                     }
                     catch
                     {
@@ -1893,9 +1890,9 @@ namespace LordeRa
         private void HistoryButton_Click(object sender, RoutedEventArgs e)
         {
             HomeLauncherView();
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, 0, 0);
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.Tab), 0, 0, 0);
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.Tab), 0, 2, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.Tab), 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.Tab), 0, KEYEVENTF_KEYUP, 0);
             timer.Tick += new EventHandler(timer_Tick2);
             timer.Interval = new TimeSpan(0, 0, 5);
             timer.Start();
@@ -1906,8 +1903,8 @@ namespace LordeRa
         }
         public static void HistoryButton_Up()
         {
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, 0, 0);
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, 2, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, KEYEVENTF_KEYUP, 0);
         }
 
         private void timer_Tick2(object sender, EventArgs e)
@@ -1921,17 +1918,16 @@ namespace LordeRa
 
         private void WindowMinimize()
         {
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LWin), 0, 0, 0);
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.D), 0, 0, 0);
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.D), 0, 2, 0);
-            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LWin), 0, 2, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LWin), 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.D), 0, KEYEVENTF_KEYDOWN, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.D), 0, KEYEVENTF_KEYUP, 0);
+            keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LWin), 0, KEYEVENTF_KEYUP, 0);
         }
 
         private void WindowMinimize(string windowName)
         {
-            IntPtr wHandle = (IntPtr)MainWindow.FindWindow((string)null, windowName);
-            IntPtr zero = IntPtr.Zero;
-            if (!zero.Equals((object)wHandle))
+            IntPtr wHandle = (IntPtr)MainWindow.FindWindow(null, windowName);
+            if (wHandle != IntPtr.Zero)
             {
                 MainWindow.SetForegroundWindow(wHandle);
             }
