@@ -284,8 +284,7 @@ namespace LordeRa
         private void BtnShowScale_Click(object sender, RoutedEventArgs e)
         {
             Process process = new Process();
-            ProcessStartInfo startInfo = new ProcessStartInfo { FileName = "explorer.exe", Arguments = "ms-settings:display" };
-            process.StartInfo = startInfo;
+            process.StartInfo = new ProcessStartInfo { FileName = "explorer.exe", Arguments = "ms-settings:display" };
             process.Start();
         }
         private void RoomNameColor_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)

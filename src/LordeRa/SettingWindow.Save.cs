@@ -181,15 +181,10 @@ namespace LordeRa
                     WriteValueString("SETTINGS", "24Hour_enabled", "1", inifile);
                 }
                 else { WriteValueString("SETTINGS", "24Hour_enabled", "0", inifile); }
-                int Buffer;
-                Buffer = (int)Btn_trans_slide.Value;
-                WriteValueString("SETTINGS", "Btn_transparent", Buffer.ToString(), inifile);
-                Buffer = (int)DateTimeColor_slide.Value;
-                WriteValueString("SETTINGS", "DateTimeColor", Buffer.ToString(), inifile);
-                Buffer = (int)RoomNameColor_slide.Value;
-                WriteValueString("SETTINGS", "RoomNameColor", Buffer.ToString(), inifile);
-                Buffer = languageComboBox.SelectedIndex;
-                WriteValueString("SETTINGS", "Language", Buffer.ToString(), inifile);
+                WriteValueString("SETTINGS", "Btn_transparent", ((int)Btn_trans_slide.Value).ToString(), inifile);
+                WriteValueString("SETTINGS", "DateTimeColor", ((int)DateTimeColor_slide.Value).ToString(), inifile);
+                WriteValueString("SETTINGS", "RoomNameColor", ((int)RoomNameColor_slide.Value).ToString(), inifile);
+                WriteValueString("SETTINGS", "Language", languageComboBox.SelectedIndex.ToString(), inifile);
                 WriteValueString("SETTINGS", "RoomName", RoomName.Text, inifile);
                 if (RoomName_right.IsChecked == true)
                 {
@@ -301,7 +296,6 @@ namespace LordeRa
                 {
                     WriteValueString("SETTINGS", "needAdmin", "0", inifile);
                     if (
-                        0 +
                         Enable_install_set(Convert.ToInt32(Enable_install.IsOn)) +
                         Enable_uninstall_set(Convert.ToInt32(Enable_uninstall.IsOn)) +
                         Enable_autorun_set(Convert.ToInt32(Enable_autorun.IsOn)) +
