@@ -111,17 +111,17 @@ namespace LordeRa
 
 		private void Launcher1_icon_toggled(object sender, RoutedEventArgs e)
 		{
-			NameLauncher1.IsEnabled = (bool)ChkLauncher1_icon.IsOn;
+			NameLauncher1.IsEnabled = ChkLauncher1_icon.IsOn;
 		}
 
 		private void Launcher2_icon_toggled(object sender, RoutedEventArgs e)
 		{
-			NameLauncher2.IsEnabled = (bool)ChkLauncher2_icon.IsOn;
+			NameLauncher2.IsEnabled = ChkLauncher2_icon.IsOn;
 		}
 
 		private void Launcher3_icon_toggled(object sender, RoutedEventArgs e)
 		{
-			NameLauncher3.IsEnabled = (bool)ChkLauncher3_icon.IsOn;
+			NameLauncher3.IsEnabled = ChkLauncher3_icon.IsOn;
 		}
 
 		private void PathLaunchApp_DragOver(object sender, System.Windows.DragEventArgs e)
@@ -171,14 +171,14 @@ namespace LordeRa
 						if (i == ii && j == jj)
 						{
 							string PathLaunchApp = ((Xceed.Wpf.Toolkit.WatermarkTextBox)typeof(SettingWindow)
-							.GetField("PathLaunchApp" + ii + "" + jj + "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+							.GetField("PathLaunchApp" + ii + jj, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
 							.GetValue(this)).Text;
 
 							if (!string.IsNullOrEmpty(PathLaunchApp))
 							{
 								ExeIcon exeIcon = new ExeIcon(this);
-								exeIcon.GetAppIcon(PathLaunchApp, "PNG", (System.Windows.Controls.Image)typeof(SettingWindow).GetField("ImgLauncher" + ii + "" + jj + "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this));
-								((MahApps.Metro.Controls.ToggleSwitch)typeof(SettingWindow).GetField("ChkLaunchApp" + ii + "" + jj + "", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this)).IsEnabled = true;
+								exeIcon.GetAppIcon(PathLaunchApp, "PNG", (System.Windows.Controls.Image)typeof(SettingWindow).GetField("ImgLauncher" + ii + jj, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this));
+								((MahApps.Metro.Controls.ToggleSwitch)typeof(SettingWindow).GetField("ChkLaunchApp" + ii + jj, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(this)).IsEnabled = true;
 							}
 						}
 					}
@@ -252,56 +252,56 @@ namespace LordeRa
 
 		private void ChkLaunchApp11_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp11.IsEnabled = (bool)ChkLaunchApp11.IsOn;
-			BtnLaunchApp11.IsEnabled = (bool)ChkLaunchApp11.IsOn;
+			PathLaunchApp11.IsEnabled = ChkLaunchApp11.IsOn;
+			BtnLaunchApp11.IsEnabled = ChkLaunchApp11.IsOn;
 		}
 
 		private void ChkLaunchApp12_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp12.IsEnabled = (bool)ChkLaunchApp12.IsOn;
-			BtnLaunchApp12.IsEnabled = (bool)ChkLaunchApp12.IsOn;
+			PathLaunchApp12.IsEnabled = ChkLaunchApp12.IsOn;
+			BtnLaunchApp12.IsEnabled = ChkLaunchApp12.IsOn;
 		}
 
 		private void ChkLaunchApp13_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp13.IsEnabled = (bool)ChkLaunchApp13.IsOn;
-			BtnLaunchApp13.IsEnabled = (bool)ChkLaunchApp13.IsOn;
+			PathLaunchApp13.IsEnabled = ChkLaunchApp13.IsOn;
+			BtnLaunchApp13.IsEnabled = ChkLaunchApp13.IsOn;
 		}
 
 		private void ChkLaunchApp21_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp21.IsEnabled = (bool)ChkLaunchApp21.IsOn;
-			BtnLaunchApp21.IsEnabled = (bool)ChkLaunchApp21.IsOn;
+			PathLaunchApp21.IsEnabled = ChkLaunchApp21.IsOn;
+			BtnLaunchApp21.IsEnabled = ChkLaunchApp21.IsOn;
 		}
 
 		private void ChkLaunchApp22_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp22.IsEnabled = (bool)ChkLaunchApp22.IsOn;
-			BtnLaunchApp22.IsEnabled = (bool)ChkLaunchApp22.IsOn;
+			PathLaunchApp22.IsEnabled = ChkLaunchApp22.IsOn;
+			BtnLaunchApp22.IsEnabled = ChkLaunchApp22.IsOn;
 		}
 
 		private void ChkLaunchApp23_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp23.IsEnabled = (bool)ChkLaunchApp23.IsOn;
-			BtnLaunchApp23.IsEnabled = (bool)ChkLaunchApp23.IsOn;
+			PathLaunchApp23.IsEnabled = ChkLaunchApp23.IsOn;
+			BtnLaunchApp23.IsEnabled = ChkLaunchApp23.IsOn;
 		}
 
 		private void ChkLaunchApp31_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp31.IsEnabled = (bool)ChkLaunchApp31.IsOn;
-			BtnLaunchApp31.IsEnabled = (bool)ChkLaunchApp31.IsOn;
+			PathLaunchApp31.IsEnabled = ChkLaunchApp31.IsOn;
+			BtnLaunchApp31.IsEnabled = ChkLaunchApp31.IsOn;
 		}
 
 		private void ChkLaunchApp32_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp32.IsEnabled = (bool)ChkLaunchApp32.IsOn;
-			BtnLaunchApp32.IsEnabled = (bool)ChkLaunchApp32.IsOn;
+			PathLaunchApp32.IsEnabled = ChkLaunchApp32.IsOn;
+			BtnLaunchApp32.IsEnabled = ChkLaunchApp32.IsOn;
 		}
 
 		private void ChkLaunchApp33_Checked(object sender, System.Windows.RoutedEventArgs e)
 		{
-			PathLaunchApp33.IsEnabled = (bool)ChkLaunchApp33.IsOn;
-			BtnLaunchApp33.IsEnabled = (bool)ChkLaunchApp33.IsOn;
+			PathLaunchApp33.IsEnabled = ChkLaunchApp33.IsOn;
+			BtnLaunchApp33.IsEnabled = ChkLaunchApp33.IsOn;
 		}
 
 		private void ChkLaunchApp11_enable_Checked(object sender, System.Windows.RoutedEventArgs e)
@@ -573,7 +573,7 @@ namespace LordeRa
 
 				if (fileDialog.ShowDialog() == Forms.DialogResult.OK)
 				{
-					PathShowImg.Text = fileDialog.FileName.ToString();
+					PathShowImg.Text = fileDialog.FileName;
 				}
 			}
 		}
@@ -625,15 +625,15 @@ namespace LordeRa
 			SHM_Settings.SHMConfigFile.InfoArray[48, 0] = NameLaunchApp32.Text;
 			SHM_Settings.SHMConfigFile.InfoArray[49, 0] = NameLaunchApp33.Text;
 
-			if (SHM_Settings.SHMConfigFile.InfoArray[4, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[4, 1] = (bool)ChkLaunchApp11.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[5, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[5, 1] = (bool)ChkLaunchApp12.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[6, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[6, 1] = (bool)ChkLaunchApp13.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[7, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[7, 1] = (bool)ChkLaunchApp21.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[8, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[8, 1] = (bool)ChkLaunchApp22.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[9, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[9, 1] = (bool)ChkLaunchApp23.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[10, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[10, 1] = (bool)ChkLaunchApp31.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[11, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[11, 1] = (bool)ChkLaunchApp32.IsOn ? "True" : "False";
-			if (SHM_Settings.SHMConfigFile.InfoArray[12, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[12, 1] = (bool)ChkLaunchApp33.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[4, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[4, 1] = ChkLaunchApp11.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[5, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[5, 1] = ChkLaunchApp12.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[6, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[6, 1] = ChkLaunchApp13.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[7, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[7, 1] = ChkLaunchApp21.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[8, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[8, 1] = ChkLaunchApp22.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[9, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[9, 1] = ChkLaunchApp23.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[10, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[10, 1] = ChkLaunchApp31.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[11, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[11, 1] = ChkLaunchApp32.IsOn ? "True" : "False";
+			if (SHM_Settings.SHMConfigFile.InfoArray[12, 0] == "1") SHM_Settings.SHMConfigFile.InfoArray[12, 1] = ChkLaunchApp33.IsOn ? "True" : "False";
 
 			SHM_Settings.SHMConfigFile.InfoArray[50, 0] = PathLaunchApp11.Text;
 			SHM_Settings.SHMConfigFile.InfoArray[51, 0] = PathLaunchApp12.Text;
@@ -645,9 +645,9 @@ namespace LordeRa
 			SHM_Settings.SHMConfigFile.InfoArray[57, 0] = PathLaunchApp32.Text;
 			SHM_Settings.SHMConfigFile.InfoArray[58, 0] = PathLaunchApp33.Text;
 
-			SHM_Settings.SHMConfigFile.InfoArray[1, 2] = (bool)ChkLauncher1_icon.IsOn ? "True" : "False";
-			SHM_Settings.SHMConfigFile.InfoArray[2, 2] = (bool)ChkLauncher2_icon.IsOn ? "True" : "False";
-			SHM_Settings.SHMConfigFile.InfoArray[3, 2] = (bool)ChkLauncher3_icon.IsOn ? "True" : "False";
+			SHM_Settings.SHMConfigFile.InfoArray[1, 2] = ChkLauncher1_icon.IsOn ? "True" : "False";
+			SHM_Settings.SHMConfigFile.InfoArray[2, 2] = ChkLauncher2_icon.IsOn ? "True" : "False";
+			SHM_Settings.SHMConfigFile.InfoArray[3, 2] = ChkLauncher3_icon.IsOn ? "True" : "False";
 
 			SHM_Settings.SHMConfigFile.InfoArray[24, 0] = RoomName.Text;
 
@@ -662,22 +662,22 @@ namespace LordeRa
 
 			SHM_Settings.SHMConfigFile.InfoArray[29, 0] = PathShowImg.Text;
 
-			if ((bool)Chk24Hour.IsOn == true)
+			if (Chk24Hour.IsOn == true)
 				SHM_Settings.SHMConfigFile.InfoArray[30, 0] = true.ToString();
 			else
 				SHM_Settings.SHMConfigFile.InfoArray[30, 0] = false.ToString();
 
-			if ((bool)ChkShowLauncher.IsOn == true)
+			if (ChkShowLauncher.IsOn == true)
 				SHM_Settings.SHMConfigFile.InfoArray[31, 0] = true.ToString();
 			else
 				SHM_Settings.SHMConfigFile.InfoArray[31, 0] = false.ToString();
 
-			if ((bool)ChkShowClose.IsOn == true)
+			if (ChkShowClose.IsOn == true)
 				SHM_Settings.SHMConfigFile.InfoArray[33, 0] = true.ToString();
 			else
 				SHM_Settings.SHMConfigFile.InfoArray[33, 0] = false.ToString();
 
-			if ((bool)ChkShowSettingBtn.IsOn == true)
+			if (ChkShowSettingBtn.IsOn == true)
 				SHM_Settings.SHMConfigFile.InfoArray[34, 0] = true.ToString();
 			else
 				SHM_Settings.SHMConfigFile.InfoArray[34, 0] = false.ToString();
@@ -687,7 +687,7 @@ namespace LordeRa
 
 			if (SHM_Settings.SHMConfigFile.InfoArray[74, 0] == "1")
 			{
-				if((bool)Enable_desktop_taskbar.IsOn == true)
+				if(Enable_desktop_taskbar.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[74, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[74, 1] = false.ToString();
@@ -696,42 +696,42 @@ namespace LordeRa
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[13, 0] == "1")
 			{
-				if ((bool)Enable_install.IsOn == true)
+				if (Enable_install.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[13, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[13, 1] = false.ToString();
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[14, 0] == "1")
 			{
-				if ((bool)Enable_uninstall.IsOn == true)
+				if (Enable_uninstall.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[14, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[14, 1] = false.ToString();
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[15, 0] == "1")
 			{
-				if ((bool)Enable_registry_changes.IsOn == true)
+				if (Enable_registry_changes.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[15, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[15, 1] = false.ToString();
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[16, 0] == "1")
 			{
-				if ((bool)Enable_password_change.IsOn == true)
+				if (Enable_password_change.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[16, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[16, 1] = false.ToString();
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[17, 0] == "1")
 			{
-				if ((bool)Enable_autorun.IsOn == true)
+				if (Enable_autorun.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[17, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[17, 1] = false.ToString();
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[18, 0] == "1")
 			{
-				if ((bool)Enable_TaskManager.IsOn == true)
+				if (Enable_TaskManager.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[18, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[18, 1] = false.ToString();
@@ -740,14 +740,14 @@ namespace LordeRa
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[20, 0] == "1")
 			{
-				if ((bool)Enable_shutdown.IsOn == true)
+				if (Enable_shutdown.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[20, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[20, 1] = false.ToString();
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[21, 0] == "1")
 			{
-				if ((bool)Enable_WindowsSettings.IsOn == true)
+				if (Enable_WindowsSettings.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[21, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[21, 1] = false.ToString();
@@ -756,37 +756,37 @@ namespace LordeRa
 			}
 			if (SHM_Settings.SHMConfigFile.InfoArray[22, 0] == "1")
 			{
-				if ((bool)Enable_Reset.IsOn == true)
+				if (Enable_Reset.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[22, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[22, 1] = false.ToString();
 
-				if ((bool)Enable_CloseApp.IsOn == true)
+				if (Enable_CloseApp.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[23, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[23, 1] = false.ToString();
 
-				if ((bool)Enable_Clear_Edge.IsOn == true)
+				if (Enable_Clear_Edge.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[62, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[62, 1] = false.ToString();
 
-				if ((bool)Enable_Clear_Chrome.IsOn == true)
+				if (Enable_Clear_Chrome.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[63, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[63, 1] = false.ToString();
 
-				if ((bool)Enable_Delete_Download.IsOn == true)
+				if (Enable_Delete_Download.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[69, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[69, 1] = false.ToString();
 
-				if ((bool)Enable_Delete_Desktop.IsOn == true)
+				if (Enable_Delete_Desktop.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[70, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[70, 1] = false.ToString();
 
-				if ((bool)Enable_Delete_Recycle.IsOn == true)
+				if (Enable_Delete_Recycle.IsOn == true)
 					SHM_Settings.SHMConfigFile.InfoArray[72, 1] = true.ToString();
 				else
 					SHM_Settings.SHMConfigFile.InfoArray[72, 1] = false.ToString();
@@ -798,7 +798,7 @@ namespace LordeRa
 
 		public void BtnApply_Click(object sender, RoutedEventArgs e)
 		{
-			SHM_Settings.SHMConfigFile.InfoArray[34, 0] = (bool)ChkShowSettingBtn.IsOn ? "True" : "False";
+			SHM_Settings.SHMConfigFile.InfoArray[34, 0] = ChkShowSettingBtn.IsOn ? "True" : "False";
 
 			Misc.DisableRegistryTools(false);
 			Misc.DisableTaskMgr(false);
