@@ -14,7 +14,6 @@ namespace LordeRa
     /// </summary>
     public partial class SettingWindow : MetroWindow
     {
-        #region DURING_DEVELOPMENT ///////////////////////
         private void BtnlistItemMeet_pressed() {
             BtnlistItemMeet.Background = BtnlistItem_selectedBackground;
             BtnlistItemShare.Background = BtnlistItem_normalBackground;
@@ -150,8 +149,6 @@ namespace LordeRa
                 MenuItemSecurity_Synappx.Visibility = Visibility.Visible;
             }
         }
-        
-        #endregion //////////////////////////////////////
 
         private void Launcher1_icon_toggled(object sender, RoutedEventArgs e)
         {
