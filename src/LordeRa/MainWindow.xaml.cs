@@ -35,6 +35,8 @@ namespace LordeRa
         public const int SC_CLOSE = 0xF060;
         [DllImport("user32.dll")]
         private static extern void keybd_event(byte bVk, byte bScan, int dwFlags, int dwExtraInfo);
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         private const int VK_MENU = 18;
         private const int KEYEVENTF_KEYDOWN = 0;
         private const int KEYEVENTF_KEYUP = 2;
@@ -1688,10 +1690,13 @@ namespace LordeRa
                 var group = new DrawingGroup();
 
                 System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(200, 200);
+                IntPtr hBitmap = bitmap.GetHbitmap();
                 ImageDrawing drawing_bg = new ImageDrawing(
                 System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty,
+                hBitmap, IntPtr.Zero, Int32Rect.Empty,
                 BitmapSizeOptions.FromEmptyOptions()), new Rect(0, 0, 100, 100));
+                DeleteObject(hBitmap);
+                bitmap.Dispose();
                 group.Children.Add(drawing_bg);
 
                 string app1_disable = SettingWindow.GetValueString("SETTINGS", app1_launchApp + "_disable", inifile);
@@ -1703,6 +1708,7 @@ namespace LordeRa
                     {
                         app1_launchApp = app1_launchApp.Remove(exePosi + 4);
                     }
+                    app1_launchApp = app1_launchApp.Replace("%UserDesktop%", System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory));
                     using (var shellfile = ShellFile.FromFilePath(app1_launchApp))
                     {
                         shellfile.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
@@ -1721,6 +1727,7 @@ namespace LordeRa
                     {
                         app2_launchApp = app2_launchApp.Remove(exePosi + 4);
                     }
+                    app2_launchApp = app2_launchApp.Replace("%UserDesktop%", System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory));
                     using (var shellfile = ShellFile.FromFilePath(app2_launchApp))
                     {
                         shellfile.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
@@ -1739,6 +1746,7 @@ namespace LordeRa
                     {
                         app3_launchApp = app3_launchApp.Remove(exePosi + 4);
                     }
+                    app3_launchApp = app3_launchApp.Replace("%UserDesktop%", System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory));
                     using (var shellfile = ShellFile.FromFilePath(app3_launchApp))
                     {
                         shellfile.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
@@ -1893,6 +1901,7 @@ namespace LordeRa
             keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.LeftAlt), 0, KEYEVENTF_KEYDOWN, 0);
             keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.Tab), 0, KEYEVENTF_KEYDOWN, 0);
             keybd_event((byte)KeyInterop.VirtualKeyFromKey(Key.Tab), 0, KEYEVENTF_KEYUP, 0);
+            timer.Tick -= new EventHandler(timer_Tick2);
             timer.Tick += new EventHandler(timer_Tick2);
             timer.Interval = new TimeSpan(0, 0, 5);
             timer.Start();
