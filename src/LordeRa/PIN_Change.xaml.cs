@@ -24,7 +24,11 @@ namespace LordeRa
                 Message.Text = "The two PINs differ.";
                 return;
             }
-            SettingWindow.WriteValueString("SETTINGS", "Admin2", NewPIN.Password, SettingWindow.pwfile);
+            if (!SettingWindow.WriteValueString("SETTINGS", "Admin2", NewPIN.Password, SettingWindow.pwfile))
+            {
+                Message.Text = "The PIN could not be saved.";
+                return;
+            }
             DialogResult = true;
         }
     }

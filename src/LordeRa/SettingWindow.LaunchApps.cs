@@ -46,15 +46,15 @@ namespace LordeRa
 
         private void PathLaunchApp_DragLeave(object sender, DragEventArgs e)
         {
-            if (e.Source == LaunchApp11 || e.Source == ImgLauncher11) { LaunchApp11.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp12 || e.Source == ImgLauncher12) { LaunchApp12.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp13 || e.Source == ImgLauncher13) { LaunchApp13.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp21 || e.Source == ImgLauncher21) { LaunchApp21.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp22 || e.Source == ImgLauncher22) { LaunchApp22.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp23 || e.Source == ImgLauncher23) { LaunchApp23.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp31 || e.Source == ImgLauncher31) { LaunchApp31.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp32 || e.Source == ImgLauncher32) { LaunchApp32.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
-            if (e.Source == LaunchApp33 || e.Source == ImgLauncher33) { LaunchApp33.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp11 || e.Source == ImgLauncher11 || e.Source == ChkLaunchApp11_enable || e.Source == ChkLaunchApp11 || e.Source == BtnLaunchApp11 || e.Source == BtnLaunchApp11_clear || e.Source == PathLaunchApp11 || e.Source == NameLaunchApp11) { LaunchApp11.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp12 || e.Source == ImgLauncher12 || e.Source == ChkLaunchApp12_enable || e.Source == ChkLaunchApp12 || e.Source == BtnLaunchApp12 || e.Source == BtnLaunchApp12_clear || e.Source == PathLaunchApp12 || e.Source == NameLaunchApp12) { LaunchApp12.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp13 || e.Source == ImgLauncher13 || e.Source == ChkLaunchApp13_enable || e.Source == ChkLaunchApp13 || e.Source == BtnLaunchApp13 || e.Source == BtnLaunchApp13_clear || e.Source == PathLaunchApp13 || e.Source == NameLaunchApp13) { LaunchApp13.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp21 || e.Source == ImgLauncher21 || e.Source == ChkLaunchApp21_enable || e.Source == ChkLaunchApp21 || e.Source == BtnLaunchApp21 || e.Source == BtnLaunchApp21_clear || e.Source == PathLaunchApp21 || e.Source == NameLaunchApp21) { LaunchApp21.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp22 || e.Source == ImgLauncher22 || e.Source == ChkLaunchApp22_enable || e.Source == ChkLaunchApp22 || e.Source == BtnLaunchApp22 || e.Source == BtnLaunchApp22_clear || e.Source == PathLaunchApp22 || e.Source == NameLaunchApp22) { LaunchApp22.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp23 || e.Source == ImgLauncher23 || e.Source == ChkLaunchApp23_enable || e.Source == ChkLaunchApp23 || e.Source == BtnLaunchApp23 || e.Source == BtnLaunchApp23_clear || e.Source == PathLaunchApp23 || e.Source == NameLaunchApp23) { LaunchApp23.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp31 || e.Source == ImgLauncher31 || e.Source == ChkLaunchApp31_enable || e.Source == ChkLaunchApp31 || e.Source == BtnLaunchApp31 || e.Source == BtnLaunchApp31_clear || e.Source == PathLaunchApp31 || e.Source == NameLaunchApp31) { LaunchApp31.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp32 || e.Source == ImgLauncher32 || e.Source == ChkLaunchApp32_enable || e.Source == ChkLaunchApp32 || e.Source == BtnLaunchApp32 || e.Source == BtnLaunchApp32_clear || e.Source == PathLaunchApp32 || e.Source == NameLaunchApp32) { LaunchApp32.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
+            if (e.Source == LaunchApp33 || e.Source == ImgLauncher33 || e.Source == ChkLaunchApp33_enable || e.Source == ChkLaunchApp33 || e.Source == BtnLaunchApp33 || e.Source == BtnLaunchApp33_clear || e.Source == PathLaunchApp33 || e.Source == NameLaunchApp33) { LaunchApp33.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF)); }
         }
 
         private void PathLaunchApp_Drop(object sender, DragEventArgs e)
@@ -66,92 +66,99 @@ namespace LordeRa
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
             try
             {
-                ShellFile LaunchAppThumb = ShellFile.FromFilePath(files[0]);
-                LaunchAppThumb.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                using (ShellFile LaunchAppThumb = ShellFile.FromFilePath(files[0]))
+                {
+                    LaunchAppThumb.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
             
-        //ドロップした場所によってパス等情報を変更
+            //ドロップした場所によってパス等情報を変更
 
-                if (e.Source == LaunchApp11 || e.Source == ImgLauncher11 || e.Source == ChkLaunchApp11_enable || e.Source == ChkLaunchApp11 || e.Source == BtnLaunchApp11 || e.Source == BtnLaunchApp11_clear || e.Source == PathLaunchApp11 || e.Source == NameLaunchApp11)
-                {
-                    ChkLaunchApp11_enable.IsOn = false;
-                    PathLaunchApp11.Text = files[0];
-                    ImgLauncher11.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                    NameLaunchApp11.Text = Path.GetFileNameWithoutExtension(files[0]);
-                    LaunchApp11.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                    if (e.Source == LaunchApp11 || e.Source == ImgLauncher11 || e.Source == ChkLaunchApp11_enable || e.Source == ChkLaunchApp11 || e.Source == BtnLaunchApp11 || e.Source == BtnLaunchApp11_clear || e.Source == PathLaunchApp11 || e.Source == NameLaunchApp11)
+                    {
+                        ChkLaunchApp11_enable.IsOn = false;
+                        PathLaunchApp11.Text = files[0];
+                        ImgLauncher11.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                        NameLaunchApp11.Text = Path.GetFileNameWithoutExtension(files[0]);
+                        LaunchApp11.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                    }
+                    if (e.Source == LaunchApp12 || e.Source == ImgLauncher12 || e.Source == ChkLaunchApp12_enable || e.Source == ChkLaunchApp12 || e.Source == BtnLaunchApp12 || e.Source == BtnLaunchApp12_clear || e.Source == PathLaunchApp12 || e.Source == NameLaunchApp12)
+                    {
+                        ChkLaunchApp12_enable.IsOn = false;
+                            PathLaunchApp12.Text = files[0];
+                            ImgLauncher12.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp12.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp12.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp13 || e.Source == ImgLauncher13 || e.Source == ChkLaunchApp13_enable || e.Source == ChkLaunchApp13 || e.Source == BtnLaunchApp13 || e.Source == BtnLaunchApp13_clear || e.Source == PathLaunchApp13 || e.Source == NameLaunchApp13)
+                    {
+                        ChkLaunchApp13_enable.IsOn = false;
+                            PathLaunchApp13.Text = files[0];
+                            ImgLauncher13.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp13.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp13.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp21 || e.Source == ImgLauncher21 || e.Source == ChkLaunchApp21_enable || e.Source == ChkLaunchApp21 || e.Source == BtnLaunchApp21 || e.Source == BtnLaunchApp21_clear || e.Source == PathLaunchApp21 || e.Source == NameLaunchApp21)
+                    {
+                        ChkLaunchApp21_enable.IsOn = false;
+                            PathLaunchApp21.Text = files[0];
+                            ImgLauncher21.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp21.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp21.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp22 || e.Source == ImgLauncher22 || e.Source == ChkLaunchApp22_enable || e.Source == ChkLaunchApp22 || e.Source == BtnLaunchApp22 || e.Source == BtnLaunchApp22_clear || e.Source == PathLaunchApp22 || e.Source == NameLaunchApp22)
+                    {
+                        ChkLaunchApp22_enable.IsOn = false;
+                            PathLaunchApp22.Text = files[0];
+                            ImgLauncher22.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp22.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp22.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp23 || e.Source == ImgLauncher23 || e.Source == ChkLaunchApp23_enable || e.Source == ChkLaunchApp23 || e.Source == BtnLaunchApp23 || e.Source == BtnLaunchApp23_clear || e.Source == PathLaunchApp23 || e.Source == NameLaunchApp23)
+                    {
+                        ChkLaunchApp23_enable.IsOn = false;
+                            PathLaunchApp23.Text = files[0];
+                            ImgLauncher23.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp23.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp23.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp31 || e.Source == ImgLauncher31 || e.Source == ChkLaunchApp31_enable || e.Source == ChkLaunchApp31 || e.Source == BtnLaunchApp31 || e.Source == BtnLaunchApp31_clear || e.Source == PathLaunchApp31 || e.Source == NameLaunchApp31)
+                    {
+                        ChkLaunchApp31_enable.IsOn = false;
+                            PathLaunchApp31.Text = files[0];
+                            ImgLauncher31.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp31.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp31.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp32 || e.Source == ImgLauncher32 || e.Source == ChkLaunchApp32_enable || e.Source == ChkLaunchApp32 || e.Source == BtnLaunchApp32 || e.Source == BtnLaunchApp32_clear || e.Source == PathLaunchApp32 || e.Source == NameLaunchApp32)
+                    {
+                        ChkLaunchApp32_enable.IsOn = false;
+                            PathLaunchApp32.Text = files[0];
+                            ImgLauncher32.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp32.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp32.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+                    if (e.Source == LaunchApp33 || e.Source == ImgLauncher33 || e.Source == ChkLaunchApp33_enable || e.Source == ChkLaunchApp33 || e.Source == BtnLaunchApp33 || e.Source == BtnLaunchApp33_clear || e.Source == PathLaunchApp33 || e.Source == NameLaunchApp33)
+                    {
+                        ChkLaunchApp33_enable.IsOn = false;
+                            PathLaunchApp33.Text = files[0];
+                            ImgLauncher33.Source = LaunchAppThumb.Thumbnail.BitmapSource;
+                            NameLaunchApp33.Text = Path.GetFileNameWithoutExtension(files[0]);
+                            LaunchApp33.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
+                        }
+
+                    if(e.Source == BG_image)
+                    {
+                        PathShowImg.Text = files[0];
+                    }
+
                 }
-                if (e.Source == LaunchApp12 || e.Source == ImgLauncher12 || e.Source == ChkLaunchApp12_enable || e.Source == ChkLaunchApp12 || e.Source == BtnLaunchApp12 || e.Source == BtnLaunchApp12_clear || e.Source == PathLaunchApp12 || e.Source == NameLaunchApp12)
-                {
-                    ChkLaunchApp12_enable.IsOn = false;
-                        PathLaunchApp12.Text = files[0];
-                        ImgLauncher12.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp12.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp12.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp13 || e.Source == ImgLauncher13 || e.Source == ChkLaunchApp13_enable || e.Source == ChkLaunchApp13 || e.Source == BtnLaunchApp13 || e.Source == BtnLaunchApp13_clear || e.Source == PathLaunchApp13 || e.Source == NameLaunchApp13)
-                {
-                    ChkLaunchApp13_enable.IsOn = false;
-                        PathLaunchApp13.Text = files[0];
-                        ImgLauncher13.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp13.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp13.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp21 || e.Source == ImgLauncher21 || e.Source == ChkLaunchApp21_enable || e.Source == ChkLaunchApp21 || e.Source == BtnLaunchApp21 || e.Source == BtnLaunchApp21_clear || e.Source == PathLaunchApp21 || e.Source == NameLaunchApp21)
-                {
-                    ChkLaunchApp21_enable.IsOn = false;
-                        PathLaunchApp21.Text = files[0];
-                        ImgLauncher21.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp21.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp21.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp22 || e.Source == ImgLauncher22 || e.Source == ChkLaunchApp22_enable || e.Source == ChkLaunchApp22 || e.Source == BtnLaunchApp22 || e.Source == BtnLaunchApp22_clear || e.Source == PathLaunchApp22 || e.Source == NameLaunchApp22)
-                {
-                    ChkLaunchApp22_enable.IsOn = false;
-                        PathLaunchApp22.Text = files[0];
-                        ImgLauncher22.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp22.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp22.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp23 || e.Source == ImgLauncher23 || e.Source == ChkLaunchApp23_enable || e.Source == ChkLaunchApp23 || e.Source == BtnLaunchApp23 || e.Source == BtnLaunchApp23_clear || e.Source == PathLaunchApp23 || e.Source == NameLaunchApp23)
-                {
-                    ChkLaunchApp23_enable.IsOn = false;
-                        PathLaunchApp23.Text = files[0];
-                        ImgLauncher23.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp23.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp23.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp31 || e.Source == ImgLauncher31 || e.Source == ChkLaunchApp31_enable || e.Source == ChkLaunchApp31 || e.Source == BtnLaunchApp31 || e.Source == BtnLaunchApp31_clear || e.Source == PathLaunchApp31 || e.Source == NameLaunchApp31)
-                {
-                    ChkLaunchApp31_enable.IsOn = false;
-                        PathLaunchApp31.Text = files[0];
-                        ImgLauncher31.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp31.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp31.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp32 || e.Source == ImgLauncher32 || e.Source == ChkLaunchApp32_enable || e.Source == ChkLaunchApp32 || e.Source == BtnLaunchApp32 || e.Source == BtnLaunchApp32_clear || e.Source == PathLaunchApp32 || e.Source == NameLaunchApp32)
-                {
-                    ChkLaunchApp32_enable.IsOn = false;
-                        PathLaunchApp32.Text = files[0];
-                        ImgLauncher32.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp32.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp32.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-                if (e.Source == LaunchApp33 || e.Source == ImgLauncher33 || e.Source == ChkLaunchApp33_enable || e.Source == ChkLaunchApp33 || e.Source == BtnLaunchApp33 || e.Source == BtnLaunchApp33_clear || e.Source == PathLaunchApp33 || e.Source == NameLaunchApp33)
-                {
-                    ChkLaunchApp33_enable.IsOn = false;
-                        PathLaunchApp33.Text = files[0];
-                        ImgLauncher33.Source = LaunchAppThumb.Thumbnail.BitmapSource;
-                        NameLaunchApp33.Text = Path.GetFileNameWithoutExtension(files[0]);
-                        LaunchApp33.Background = new SolidColorBrush(Color.FromArgb(0xFF, 0xFF, 0xFF, 0xFF));
-                    }
-
-                if(e.Source == BG_image)
-                {
-                    PathShowImg.Text = files[0];
-                }
-
             }
-            catch { }
-}
+            catch (Exception ex)
+            {
+                Log("Error while reading the dropped file: " + ex);
+                PathLaunchApp_DragLeave(sender, e);
+                MessageBox.Show(this, (string)Resources["str_DropError"]);
+            }
+        }
 
         private void PathLaunchApp_PreviewDragOver(object sender, DragEventArgs e)
         {
@@ -182,6 +189,7 @@ namespace LordeRa
                 {
                     path_1 = path_1.Remove(exe + 4);
                 }
+                path_1 = path_1.Replace("%UserDesktop%", Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
                 using (ShellFile LaunchAppThumb = ShellFile.FromFilePath(path_1))
                 {
                     LaunchAppThumb.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
@@ -198,6 +206,7 @@ namespace LordeRa
                 {
                     path_2 = path_2.Remove(exe + 4);
                 }
+                path_2 = path_2.Replace("%UserDesktop%", Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
                 using (ShellFile LaunchAppThumb = ShellFile.FromFilePath(path_2))
                 {
                     LaunchAppThumb.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
@@ -214,6 +223,7 @@ namespace LordeRa
                 {
                     path_3 = path_3.Remove(exe + 4);
                 }
+                path_3 = path_3.Replace("%UserDesktop%", Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
                 using (ShellFile LaunchAppThumb = ShellFile.FromFilePath(path_3))
                 {
                     LaunchAppThumb.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;

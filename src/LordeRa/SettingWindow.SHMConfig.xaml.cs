@@ -537,8 +537,10 @@ namespace LordeRa
 		{
 			try
 			{
-				RegistryKey RK_KioskMode = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Winlogon", true);
-				RK_KioskMode.SetValue("Shell", "LordeRa.exe");
+				using (RegistryKey RK_KioskMode = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Winlogon", true))
+				{
+					RK_KioskMode.SetValue("Shell", "LordeRa.exe");
+				}
 
 				if (MessageBoxResult.OK == System.Windows.MessageBox.Show(SHM_Settings.StringRes_LanguageSystem["id984"], SHM_Settings.StringRes_LanguageSystem["id104"], MessageBoxButton.OK, MessageBoxImage.Warning))
 				{
@@ -551,8 +553,10 @@ namespace LordeRa
 		{
 			try
 			{
-				RegistryKey RK_KioskMode = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Winlogon", true);
-				RK_KioskMode.SetValue("Shell", "explorer.exe");
+				using (RegistryKey RK_KioskMode = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Winlogon", true))
+				{
+					RK_KioskMode.SetValue("Shell", "explorer.exe");
+				}
 
 				if (MessageBoxResult.OK == System.Windows.MessageBox.Show(SHM_Settings.StringRes_LanguageSystem["id985"], SHM_Settings.StringRes_LanguageSystem["id104"], MessageBoxButton.OK, MessageBoxImage.Warning))
 				{
@@ -594,7 +598,7 @@ namespace LordeRa
 
 		private void languageComboBoxSelectionChanged(object sender, RoutedEventArgs e)
 		{
-			SHM_Settings.StatusbarLanguage = languageComboBox.Text;
+			SHM_Settings.StatusbarLanguage = (languageComboBox.SelectedItem as ComboBoxItem)?.Content.ToString();
 		}
 
 		private void BtnChange_Click(object sender, RoutedEventArgs e)
@@ -685,12 +689,12 @@ namespace LordeRa
 			SHM_Settings.SHMConfigFile.InfoArray[35, 0] = languageComboBox.Text;
 			SHM_Settings.SHMConfigFile.InfoArray[36, 0] = SHM_Settings.StatusbarWpfScale;
 
-			if (SHM_Settings.SHMConfigFile.InfoArray[74, 0] == "1")
+			if (SHM_Settings.SHMConfigFile.InfoArray[19, 0] == "1")
 			{
 				if(Enable_desktop_taskbar.IsOn == true)
-					SHM_Settings.SHMConfigFile.InfoArray[74, 1] = true.ToString();
+					SHM_Settings.SHMConfigFile.InfoArray[19, 1] = true.ToString();
 				else
-					SHM_Settings.SHMConfigFile.InfoArray[74, 1] = false.ToString();
+					SHM_Settings.SHMConfigFile.InfoArray[19, 1] = false.ToString();
 
 				Misc.Enable_desktop_statusbar();
 			}

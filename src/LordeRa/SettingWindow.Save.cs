@@ -17,7 +17,10 @@ namespace LordeRa
         {
             try
             {
-                WriteValueString("SETTINGS", "BG_image", PathShowImg.Text, inifile);
+                if (!WriteValueString("SETTINGS", "BG_image", PathShowImg.Text, inifile))
+                {
+                    throw new IOException("Could not write " + inifile);
+                }
                 WriteValueString("SETTINGS", "Launcher1Name", NameLauncher1.Text, inifile);
                 WriteValueString("SETTINGS", "Launcher2Name", NameLauncher2.Text, inifile);
                 WriteValueString("SETTINGS", "Launcher3Name", NameLauncher3.Text, inifile);

@@ -443,21 +443,18 @@ namespace LordeRa
         {
             try
             {
-                WritePrivateProfileString(
+                // 書き込み成功の場合はtrueを返す
+                return WritePrivateProfileString(
                     section,
                     key,
                     value,
                     fileName
                 );
-
             }
             catch (System.Exception)
             {
                 return false;
             }
-
-            // 書き込み成功の場合はtrueを返す
-            return true;
         }
 
         private void BtnShowImg_Click(object sender, RoutedEventArgs e)
@@ -515,9 +512,11 @@ namespace LordeRa
 
                     NameLaunchApp11.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher11.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher11.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
@@ -550,9 +549,11 @@ namespace LordeRa
 
                     NameLaunchApp12.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher12.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher12.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
@@ -585,9 +586,11 @@ namespace LordeRa
 
                     NameLaunchApp13.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher13.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher13.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
@@ -620,9 +623,11 @@ namespace LordeRa
 
                     NameLaunchApp21.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher21.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher21.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
             }
             catch (System.Exception)
@@ -654,9 +659,11 @@ namespace LordeRa
 
                     NameLaunchApp22.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher22.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher22.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
@@ -689,9 +696,11 @@ namespace LordeRa
 
                     NameLaunchApp23.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher23.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher23.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
@@ -724,9 +733,11 @@ namespace LordeRa
 
                     NameLaunchApp31.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher31.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher31.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
@@ -759,9 +770,11 @@ namespace LordeRa
 
                     NameLaunchApp32.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher32.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher32.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
             }
             catch (System.Exception)
@@ -793,9 +806,11 @@ namespace LordeRa
 
                     NameLaunchApp33.Text = Path.GetFileNameWithoutExtension(openFileDialog.FileName);
 
-                    ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName);
-                    file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
-                    ImgLauncher33.Source = file.Thumbnail.BitmapSource;
+                    using (ShellFile file = ShellFile.FromFilePath(openFileDialog.FileName))
+                    {
+                        file.Thumbnail.FormatOption = ShellThumbnailFormatOption.IconOnly;
+                        ImgLauncher33.Source = file.Thumbnail.BitmapSource;
+                    }
                 }
 
             }
